@@ -1,0 +1,9 @@
+using UnityEngine;
+using SimpleSQL;
+
+public class EnemyDB{
+	
+	[PrimaryKey]
+	public int hp{get; set;}
+	public int dmg{get; set;}
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections.Generic;
+using SimpleSQL;
+
+public class danChong : MonoBehaviour
+{
+	private int dmg;
+	
+	// Use this for initialization
+	void Start ()
+	{
+			List<WeaponDB> wp = GameObject.Find ("GameController").GetComponent<GameController> ().db.Query<WeaponDB> ("select * from weapon where id = '5'");
+			foreach (var a in wp) {
+					setDmg (a.dmg);
+			}
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+	
+	void OnTriggerEnter2D (Collider2D col)
+	{
+			if (col.gameObject.tag == "MainCamera") {
+					Destroy (gameObject);
+			}
+			
+	}
+	
+	void setDmg (int x)
+	{
+			dmg = x;	
+	}
+	
+	public int getDmg ()
+	{
+			return dmg;	
+	}
+}

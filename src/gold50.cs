@@ -1,0 +1,28 @@
+using UnityEngine;
+using SimpleSQL;
+using System.Collections.Generic;
+
+public class gold50 : MonoBehaviour
+{
+
+	private int score = 0;
+
+	void Start ()
+	{
+		List<ItemController> items = GameObject.Find ("GameController").GetComponent <GameController> ().getItemController ();
+		foreach (ItemController it in items) {
+			setScorce(it.value);
+		}
+	} 
+
+	public void setScorce (int x)
+	{
+		score = x;
+	}
+
+	public float getScorce ()
+	{
+		return score;
+	}
+
+}

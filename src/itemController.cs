@@ -1,0 +1,18 @@
+using UnityEngine;
+using SimpleSQL;
+
+public class ItemController
+{
+
+	public ItemController ()
+	{
+	}
+
+	[SimpleSQL.PrimaryKeyAttribute]
+	public int value { get; set; }
+
+	public int Life  { get; set; }
+
+	public int Hp { get; set; }
+
+}

@@ -1,0 +1,97 @@
+// The player's side of the start: turns typed lines into input, clicks and what the engine would report, and
+// shows what the screen shows (the scene, the visible labels and sprites).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+
+public static class Play
+{
+	public const string Help = @"Lines the start takes:
+  wait SECONDS                 let the game run
+  key NAME [SECONDS]           hold a key (UpArrow, DownArrow, LeftArrow, RightArrow, Space, Escape, W, A, D, P)
+                               or a touch button (Jump, Attack, Left, Right) for a frame or for SECONDS
+  click OBJECT METHOD          press a button whose handler is METHOD on OBJECT (e.g. click UIRoot PlayOnClick)
+  meet OBJECT [OTHER]          OBJECT meets the player (or OTHER): OnTriggerEnter2D both ways
+  event OBJECT METHOD          an animation event on OBJECT (e.g. event player Standed)
+  quit                         quit the game";
+
+	/// <summary>Loads the first scene, as the engine does when the game starts.</summary>
+	public static void Begin()
+	{
+		Scenes.Register();
+		EngineHost.Reset();
+		EngineHost.LoadScene("intro");
+		EngineHost.Step();
+	}
+
+	/// <summary>Carries out one typed line and returns what the screen then shows.</summary>
+	public static string Do(string line)
+	{
+		string[] w = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
+		if (w.Length == 0) return Screen();
+		switch (w[0]) {
+		case "wait": EngineHost.Wait(Seconds(w, 1)); break;
+		case "key":
+			Input.Set(w[1], true);
+			EngineHost.Step();
+			if (w.Length > 2) EngineHost.Wait(Seconds(w, 2));
+			Input.Set(w[1], false);
+			EngineHost.Step();
+			break;
+		case "click": Find(w[1]).SendMessage(w[2]); EngineHost.Step(); break;
+		case "event": Find(w[1]).SendMessage(w[2]); EngineHost.Step(); break;
+		case "meet": Meet(Find(w[1]), Find(w.Length > 2 ? w[2] : "player")); EngineHost.Step(); break;
+		case "quit": Application.Quit(); break;
+		case "dump": return string.Join("\n", Resources().Select(g => g.name + (g.activeInHierarchy ? "" : " (off)") + " " + string.Join(",", g.GetComponents<Component>().Select(c => c.GetType().Name))));
+		default: return "unknown line: " + line + "\n" + Help;
+		}
+		return Screen();
+	}
+
+	static float Seconds(string[] w, int i) { return float.Parse(w[i], CultureInfo.InvariantCulture); }
+
+	static GameObject Find(string name)
+	{
+		GameObject go = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
+		if (go == null) throw new ArgumentException("nothing named " + name + " is on the screen");
+		return go;
+	}
+
+	/// <summary>Each enabled collider of one side meets each of the other's, as the physics engine reports it.</summary>
+	public static void Meet(GameObject a, GameObject b)
+	{
+		Collider2D[] ca = a.GetComponentsInChildren<Collider2D>().Where(c => c.enabled).ToArray();
+		Collider2D[] cb = b.GetComponentsInChildren<Collider2D>().Where(c => c.enabled).ToArray();
+		foreach (Collider2D c in cb) if (a) a.SendMessage("OnTriggerEnter2D", c);
+		foreach (Collider2D c in ca) if (b) b.SendMessage("OnTriggerEnter2D", c);
+	}
+
+	/// <summary>The scene's name, whether time stands still, and the visible sprites and labels.</summary>
+	public static string Screen()
+	{
+		List<string> lines = new List<string>();
+		lines.Add("[" + EngineHost.SceneName + (Time.timeScale == 0 ? ", paused" : "") + (EngineHost.QuitCalled ? ", quit" : "") + "]");
+		GameObject[] all = Resources().Where(go => go.activeInHierarchy).ToArray();
+		string shown = string.Join(", ", all.Where(go => go.GetComponent<UISprite>() != null && go.GetComponent<UISprite>().enabled).Select(go => go.name));
+		if (shown != "") lines.Add("shown: " + shown);
+		foreach (GameObject go in all) {
+			UILabel label = go.GetComponent<UILabel>();
+			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) lines.Add(go.name + ": " + label.text);
+		}
+		return string.Join("\n", lines);
+	}
+
+	static IEnumerable<GameObject> Resources()
+	{
+		return EngineHost.Roots().SelectMany(Tree);
+	}
+
+	static IEnumerable<GameObject> Tree(GameObject go)
+	{
+		yield return go;
+		foreach (Transform t in go.transform) foreach (GameObject c in Tree(t.gameObject)) yield return c;
+	}
+}

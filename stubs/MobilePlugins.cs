@@ -1,0 +1,177 @@
+// Stands in for Stan's mobile plug-ins (SA_Singleton, UnionAssets.FLE events, ads, in-app billing, local
+// and push notifications), written from src/'s calls. No network: ads and notifications are kept as state,
+// and billing answers every purchase unpaid.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnionAssets.FLE;
+
+namespace UnionAssets.FLE
+{
+	public class CEvent
+	{
+		public string name;
+		public object data;
+
+		public CEvent(string name, object data)
+		{
+			this.name = name;
+			this.data = data;
+		}
+	}
+
+	public class EventDispatcher : MonoBehaviour
+	{
+		Dictionary<string, List<Action<CEvent>>> listeners = new Dictionary<string, List<Action<CEvent>>>();
+
+		public void addEventListener(string eventName, Action<CEvent> listener)
+		{
+			if (!listeners.ContainsKey(eventName)) {
+				listeners[eventName] = new List<Action<CEvent>>();
+			}
+			listeners[eventName].Add(listener);
+		}
+
+		public void dispatch(string eventName, object data)
+		{
+			if (listeners.ContainsKey(eventName)) {
+				CEvent e = new CEvent(eventName, data);
+				foreach (Action<CEvent> listener in listeners[eventName].ToArray()) {
+					listener(e);
+				}
+			}
+		}
+	}
+}
+
+// One component of T on its own object, made on first use and again once that object is destroyed.
+public class SA_Singleton<T> : EventDispatcher where T : MonoBehaviour, new()
+{
+	static T current;
+
+	public static T instance {
+		get {
+			if (current == null) {
+				current = new GameObject(typeof(T).Name).AddComponent<T>();
+			}
+			return current;
+		}
+	}
+}
+
+public class UM_AdManager : SA_Singleton<UM_AdManager>
+{
+	public bool IsInited;
+	public int Interstitials;
+	// Banner id -> where it sits; ShownBanners holds the ids on screen.
+	public readonly Dictionary<int, TextAnchor> Banners = new Dictionary<int, TextAnchor>();
+	public readonly HashSet<int> ShownBanners = new HashSet<int>();
+	int lastId;
+
+	public void Init()
+	{
+		IsInited = true;
+	}
+
+	public int CreateAdBanner(TextAnchor anchor)
+	{
+		lastId++;
+		Banners[lastId] = anchor;
+		return lastId;
+	}
+
+	public bool IsBannerLoaded(int id)
+	{
+		return Banners.ContainsKey(id);
+	}
+
+	public void ShowBanner(int id)
+	{
+		if (Banners.ContainsKey(id)) {
+			ShownBanners.Add(id);
+		}
+	}
+
+	public void HideBanner(int id)
+	{
+		ShownBanners.Remove(id);
+	}
+
+	public void StartInterstitialAd()
+	{
+		Interstitials++;
+	}
+}
+
+public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
+{
+	public bool closeBanner;
+	public bool clickBanner;
+}
+
+public static class GoogleMobileAd
+{
+	public static bool OnclickAD;
+}
+
+public class UM_PurchaseResult
+{
+	public bool isSuccess;
+	// The product id that was asked for.
+	public string product;
+}
+
+public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
+{
+	public bool IsInited;
+
+	public void Init()
+	{
+		IsInited = true;
+	}
+
+	// The store answers every purchase unpaid.
+	public void Purchase(string productId)
+	{
+		UM_PurchaseResult result = new UM_PurchaseResult();
+		result.isSuccess = false;
+		result.product = productId;
+		dispatch("on_purchase_flow_finished", result);
+	}
+}
+
+public class UM_NotificationController : SA_Singleton<UM_NotificationController>
+{
+	public class LocalNotification
+	{
+		public string title;
+		public string message;
+		public int seconds;
+	}
+
+	public readonly List<LocalNotification> Scheduled = new List<LocalNotification>();
+
+	public void ScheduleLocalNotification(string title, string message, int seconds)
+	{
+		LocalNotification n = new LocalNotification();
+		n.title = title;
+		n.message = message;
+		n.seconds = seconds;
+		Scheduled.Add(n);
+	}
+
+	public void CancelAllLocalNotifications()
+	{
+		Scheduled.Clear();
+	}
+}
+
+public class GoogleCloudMessageService : SA_Singleton<GoogleCloudMessageService>
+{
+	public bool Started;
+
+	public void InitOneSignalNotifications()
+	{
+		Started = true;
+	}
+}

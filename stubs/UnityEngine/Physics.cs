@@ -1,0 +1,101 @@
+// Stand-in for the engine's 2D physics, plain: bodies move by their velocity under gravity and rest on the top of
+// solid colliders below them; OverlapCircle finds colliders by layer and distance. Contacts and triggers are
+// reported by the host (EngineHost callers send OnTriggerEnter2D / OnCollisionEnter2D themselves).
+using System;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public struct LayerMask
+	{
+		public int value;
+		public static implicit operator int(LayerMask m) { return m.value; }
+		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
+	}
+
+	public enum ForceMode2D { Force, Impulse }
+
+	public class Rigidbody2D : Component
+	{
+		public Vector2 velocity;
+		public float drag, mass = 1, gravityScale = 1;
+		public bool isKinematic;
+		Vector2 force;
+
+		public void AddForce(Vector2 f) { force = force + f; }
+
+		internal void Simulate(float dt)
+		{
+			if (isKinematic) { force = Vector2.zero; return; }
+			velocity = velocity + force * (dt / mass) + new Vector2(0, -9.81f * gravityScale * dt);
+			force = Vector2.zero;
+			velocity = velocity * (1 / (1 + drag * dt));
+			Vector3 from = transform.position, to = from + (Vector3)(velocity * dt);
+			Collider2D own = GetComponents<Collider2D>().FirstOrDefault(c => c.enabled && !c.isTrigger);
+			if (own != null && velocity.y < 0) {
+				float half = own.size.y / 2 - own.offset.y;
+				foreach (GameObject go in EngineHost.SceneObjects()) {
+					if (go == gameObject || !go.activeInHierarchy || go.transform.IsChildOf(transform)) continue;
+					foreach (Collider2D c in go.GetComponents<Collider2D>()) {
+						if (!c.enabled || c.isTrigger) continue;
+						Vector2 min = c.Min, max = c.Max;
+						if (to.x < min.x || to.x > max.x || from.y - half < max.y - 0.01f || to.y - half > max.y) continue;
+						to.y = max.y + half;
+						velocity.y = 0;
+					}
+				}
+			}
+			transform.position = to;
+		}
+	}
+
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+		public Vector2 offset;
+		/// <summary>The collider's box; a circle's is its diameter square.</summary>
+		public Vector2 size = new Vector2(1, 1);
+		internal Vector2 Min { get { Vector2 c = (Vector2)transform.position + offset; return c - size * 0.5f; } }
+		internal Vector2 Max { get { Vector2 c = (Vector2)transform.position + offset; return c + size * 0.5f; } }
+	}
+	public class BoxCollider2D : Collider2D { }
+	public class CircleCollider2D : Collider2D { }
+	public class EdgeCollider2D : Collider2D { }
+	public class PolygonCollider2D : Collider2D { }
+
+	public class SpringJoint2D : Behaviour
+	{
+		public Rigidbody2D connectedBody;
+	}
+
+	public struct ContactPoint2D
+	{
+		public Vector2 point, normal;
+	}
+
+	public class Collision2D
+	{
+		public Collider2D collider;
+		public ContactPoint2D[] contacts = new ContactPoint2D[0];
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+	}
+
+	public static class Physics2D
+	{
+		/// <summary>The first enabled collider on a layer of the mask whose box lies within the radius of the point.</summary>
+		public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
+		{
+			foreach (GameObject go in EngineHost.SceneObjects()) {
+				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+				foreach (Collider2D c in go.GetComponents<Collider2D>()) {
+					if (!c.enabled) continue;
+					Vector2 min = c.Min, max = c.Max;
+					float dx = Math.Max(0, Math.Max(min.x - point.x, point.x - max.x)), dy = Math.Max(0, Math.Max(min.y - point.y, point.y - max.y));
+					if (dx * dx + dy * dy <= radius * radius) return c;
+				}
+			}
+			return null;
+		}
+	}
+}

@@ -32,6 +32,7 @@ public static class Play
 	{
 		string[] w = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
 		if (w.Length == 0) return Screen();
+		string scene = EngineHost.SceneName;
 		switch (w[0]) {
 		case "wait": EngineHost.Wait(Seconds(w, 1)); break;
 		case "key":
@@ -48,6 +49,7 @@ public static class Play
 		case "dump": return string.Join("\n", Resources().Select(g => g.name + (g.activeInHierarchy ? "" : " (off)") + " " + string.Join(",", g.GetComponents<Component>().Select(c => c.GetType().Name))));
 		default: return "unknown line: " + line + "\n" + Help;
 		}
+		if (scene != EngineHost.SceneName) EngineHost.Step();
 		return Screen();
 	}
 
@@ -78,6 +80,8 @@ public static class Play
 		string shown = string.Join(", ", all.Where(go => go.GetComponent<UISprite>() != null && go.GetComponent<UISprite>().enabled).Select(go => go.name));
 		if (shown != "") lines.Add("shown: " + shown);
 		foreach (GameObject go in all) {
+			UISlider slider = go.GetComponent<UISlider>();
+			if (slider != null) lines.Add(go.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
 			UILabel label = go.GetComponent<UILabel>();
 			if (label != null && label.enabled && !string.IsNullOrEmpty(label.text)) lines.Add(go.name + ": " + label.text);
 		}

@@ -47,6 +47,8 @@ public class SMSManager : MonoBehaviour
     void Awake()
     {
       current  = this;
+      // StartGame.Awake reads Countrycode, so the phone is read before any Start runs.
+      Start();
     }
     void Start()
     {

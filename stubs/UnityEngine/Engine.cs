@@ -67,7 +67,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			scene.Clear(); keptOnLoad.Clear(); awaitingAwake.Clear(); awoken.Clear(); started.Clear();
-			coroutines.Clear(); doomed.Clear(); invocations.Clear();
+			coroutines.Clear(); doomed.Clear(); invocations.Clear(); Errors.Clear();
 			sceneToLoad = null; SceneName = null; QuitCalled = false;
 			Time.Reset(); Input.Reset(); AudioListener.volume = 1;
 		}
@@ -198,6 +198,16 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>What scripts threw, as the engine's console shows it; the frame goes on, as in the engine.</summary>
+		public static readonly List<string> Errors = new List<string>();
+
+		static void Fail(Component target, Exception e)
+		{
+			string message = target.GetType().Name + " on " + target.name + ": " + e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+			Errors.Add(message);
+			Console.Error.WriteLine(message);
+		}
+
 		/// <summary>Calls a method by name on a component, private ones too, as the engine's messages do; a method
 		/// that returns IEnumerator runs as a coroutine.</summary>
 		internal static object Call(Component target, string name, object arg, bool asRoutine = true)
@@ -214,7 +224,7 @@ namespace UnityEngine
 			if (m == null) return null;
 			object result;
 			try { result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg }); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+			catch (TargetInvocationException e) { Fail(target, e.InnerException); return null; }
 			if (result is IEnumerator && asRoutine) Start((MonoBehaviour)target, (IEnumerator)result);
 			return result;
 		}
@@ -239,7 +249,10 @@ namespace UnityEngine
 			co.waitingFor = null;
 			while (co.nested.Count > 0 && !co.done) {
 				IEnumerator top = co.nested.Peek();
-				if (!top.MoveNext()) { co.nested.Pop(); continue; }
+				bool more;
+				try { more = top.MoveNext(); }
+				catch (Exception e) { Fail(co.owner, e); more = false; co.nested.Clear(); }
+				if (!more) { if (co.nested.Count > 0) co.nested.Pop(); continue; }
 				object y = top.Current;
 				if (y is IEnumerator) { co.nested.Push((IEnumerator)y); continue; }
 				if (y is WaitForSeconds) co.resumeAt = Time.time + ((WaitForSeconds)y).seconds;

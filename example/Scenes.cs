@@ -120,7 +120,6 @@ public static class Scenes
 		for (int i = 0; i < 6; i++) sc.popupLVENG[i] = i == 0 ? eng : W("popupLVENG" + i, i == 5 ? eng : root, i > 2);
 		Add<AudioSource>(root);
 
-		W("Mute", root); W("OnSound", root);
 		Obj("Play", root);
 		Add<replayButton>(Obj("Replay", root));
 		Add<playButton>(Obj("PlayButton", root));
@@ -204,6 +203,7 @@ public static class Scenes
 		lv.fiveStars = W("fiveStars", ngui, false);
 		lv.fiveStarLabel = W("fiveStarLabel", lv.fiveStars);
 		lv.removeAds = Ws("removeAds", ngui, 1);
+		W("Mute", ngui); W("OnSound", ngui);
 
 		smsManager = Obj("SMSManager");
 		SMSManager sms = Add<SMSManager>(smsManager);

@@ -297,6 +297,7 @@ public void BoQuaOnClick() {
 	
 	public void chonLV1(){
 		Application.LoadLevel ("lv1");
+		PlayerPrefs.SetInt ("level", 1);
 		PlayerPrefs.SetFloat ("scorce",0);
 		PlayerPrefs.Save ();
 	}

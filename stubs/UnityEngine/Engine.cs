@@ -66,6 +66,7 @@ namespace UnityEngine
 		/// <summary>Forgets every scene object, timer and input; scenes stay registered.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in scene.ToArray()) DestroyNow(go);
 			scene.Clear(); keptOnLoad.Clear(); awaitingAwake.Clear(); awoken.Clear(); started.Clear();
 			coroutines.Clear(); doomed.Clear(); invocations.Clear(); Errors.Clear();
 			sceneToLoad = null; SceneName = null; QuitCalled = false;
@@ -74,8 +75,8 @@ namespace UnityEngine
 
 		internal static void RequestLoad(string name)
 		{
-			if (!builders.ContainsKey(name)) throw new ArgumentException("no scene named " + name);
-			sceneToLoad = name;
+			if (builders.ContainsKey(name)) sceneToLoad = name;
+			else Errors.Add("Level '" + name + "' couldn't be loaded");
 		}
 
 		/// <summary>Clears the scene (but what is kept on load) and builds the named one at once.</summary>

@@ -62,13 +62,18 @@ public static class Play
 		return go;
 	}
 
-	/// <summary>Each enabled collider of one side meets each of the other's, as the physics engine reports it.</summary>
+	/// <summary>Each object of one side with an enabled collider meets each of the other's, as the physics engine
+	/// reports it.</summary>
 	public static void Meet(GameObject a, GameObject b)
 	{
-		Collider2D[] ca = a.GetComponentsInChildren<Collider2D>().Where(c => c.enabled).ToArray();
-		Collider2D[] cb = b.GetComponentsInChildren<Collider2D>().Where(c => c.enabled).ToArray();
+		Collider2D[] ca = Touching(a), cb = Touching(b);
 		foreach (Collider2D c in cb) if (a) a.SendMessage("OnTriggerEnter2D", c);
 		foreach (Collider2D c in ca) if (b) b.SendMessage("OnTriggerEnter2D", c);
+	}
+
+	static Collider2D[] Touching(GameObject go)
+	{
+		return go.GetComponentsInChildren<Collider2D>().Where(c => c.enabled).GroupBy(c => c.gameObject).Select(g => g.First()).ToArray();
 	}
 
 	/// <summary>The scene's name, whether time stands still, and the visible sprites and labels.</summary>

@@ -280,6 +280,8 @@ public static class Scenes
 		GameObject bar = Obj("Progress Bar", hud);
 		Add<UISlider>(bar);
 		pc.Lives = Ws("Life", hud, 5);
+		Healthbar health = Add<Healthbar>(Obj("Healthbar", hud));
+		health.staminaBar = health.backgroundBar = health.live = health.liveBG = new Texture2D(20, 20);
 		GameObject mute = W("mute", hud), play = W("playSound", hud);
 		Add<btMute>(mute); Add<btPlaySound>(play);
 
@@ -343,7 +345,8 @@ public static class Scenes
 		Box<BoxCollider2D>(cam, 30, 20, true);
 		UiCamera ui = Add<UiCamera>(cam);
 		ui.player = player;
-		CameraCotroller cc = Add<CameraCotroller>(cam);
+		CameraCotroller cc = Add<CameraCotroller>(Obj("CameraTrigger", null, 0, 1));
+		Box<BoxCollider2D>(cc.gameObject, 30, 20, true);
 		cc.player = player;
 		cc.ground1 = Prefab("ground1", go => GroundPiece(go, 30, "ground1"));
 		cc.ground2 = Prefab("ground2", go => GroundPiece(go, 90, "ground2"));
@@ -369,6 +372,7 @@ public static class Scenes
 	{
 		go.tag = "rock";
 		Body(go, 5, 3);
+		Box<BoxCollider2D>(go, 1, 1, false);
 		Box<CircleCollider2D>(go, 1, 1, false);
 		RockController rc = Add<RockController>(go);
 		rc.groundCheck = Obj("rockGround", go, 0, -0.5f).transform;
@@ -427,6 +431,7 @@ public static class Scenes
 		Spot("gold50", 4, 1, "gold50").AddComponent<gold50>();
 		Spot("gold100", 5, 1, "gold100").AddComponent<gold100>();
 		Spot("itemMang", 8, 1, "itemMang").AddComponent<Live>();
+		Add<Smoke>(Obj("Smoke", null, 0, 2));
 		Spot("posBoss1XH", 200);
 		Spot("DiemKiemTraGround1", 40);
 		Ground("1", 60, 3, 10).GetComponent<BoxCollider2D>().isTrigger = true;

@@ -113,6 +113,7 @@ public class LV1ButtonController : MonoBehaviour {
 			int clickAds=PlayerPrefs.GetInt("clickAd")+1;
 			PlayerPrefs.SetInt("clickAd",clickAds);
 			GoogleMobileAd.OnclickAD = false;
+			StartCoroutine (delayAd ());
 			PlayerPrefs.SetInt ("CountPlay",1);
 			print ("vao day");
 		}
@@ -975,7 +976,7 @@ public void BoQuaOnClick() {
 	
 	public void setDameIsTrue(){
 		itemID = 6;
-		if ((this.Player.GetComponent<PlayerController>().getScore() > 500f ) && (!free[3].GetComponent<ItemFree>().freeDame) ){
+		if ((this.Player.GetComponent<PlayerController>().getScore() >= 500f ) && (!free[3].GetComponent<ItemFree>().freeDame) ){
 			audio.Play();
 			dame = true;
 		}else if (free [3].GetComponent<ItemFree> ().freeDame) {

@@ -229,7 +229,7 @@ public class PlayerController : MonoBehaviour {
 		//load data nhu diem so, do mau,do mang
 		groundLevel3=0;
 		eatedLive=0;
-		arrayLives=new bool[3];
+		arrayLives=new bool[Lives.Length];
 		// start==1 forces a fresh level 1, using OldGold as the score, and clears the flag so it
 		// applies only once.
 		if(PlayerPrefs.GetInt("level")==1 || PlayerPrefs.GetInt("start")==1){
@@ -1644,9 +1644,8 @@ public void choiLai(){
 		
 			//tro ve hp 100
 		if(PlayerPrefs.GetInt("level")==1){
-			// A restart resets the database row to 3 full lives (300 hp). Levels 1 and 2 both
-			// write row 2, and level 3 writes row 3.
-			updateData(300,0,3,3,2);
+			// A restart resets the level's database row to 3 full lives (300 hp).
+			updateData(300,0,3,3,1);
 			if(PlayerPrefs.GetInt("Help")==1){
 					// limitAdmob counts restarts. On level 1 it counts only when Help is 1.
 					float p=PlayerPrefs.GetFloat("limitAdmob")+1;
@@ -2392,6 +2391,7 @@ public void choiLai(){
 		// empty.
 		if(rate  <=0.0f && getTotalLive()>=1){
 			setTotalLive(getTotalLive()-1);
+			arrayLives[getTotalLive()]=false;
 			rate=1.0f+curHpBar/100.0f;
 			curHpBar=100+curHpBar;
 		}

@@ -1,6 +1,6 @@
-// Stand-in for the engine's 2D physics, plain: bodies move by their velocity under gravity and rest on the top of
-// solid colliders below them; OverlapCircle finds colliders by layer and distance. Contacts and triggers are
-// reported by the host (EngineHost callers send OnTriggerEnter2D / OnCollisionEnter2D themselves).
+// Stand-in for the engine's 2D physics, plain: bodies move by their velocity under gravity and rest, by the lowest
+// of their solid colliders, on the top of solid colliders below them; OverlapCircle finds colliders by layer and
+// distance. Contacts and triggers are reported by the host, which sends OnTriggerEnter2D itself.
 using System;
 using System.Linq;
 
@@ -31,9 +31,9 @@ namespace UnityEngine
 			force = Vector2.zero;
 			velocity = velocity * (1 / (1 + drag * dt));
 			Vector3 from = transform.position, to = from + (Vector3)(velocity * dt);
-			Collider2D own = GetComponents<Collider2D>().FirstOrDefault(c => c.enabled && !c.isTrigger);
-			if (own != null && velocity.y < 0) {
-				float half = own.size.y / 2 - own.offset.y;
+			Collider2D[] own = GetComponentsInChildren<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToArray();
+			if (own.Length > 0 && velocity.y < 0) {
+				float half = from.y - own.Min(c => c.Min.y);
 				foreach (GameObject go in EngineHost.SceneObjects()) {
 					if (go == gameObject || !go.activeInHierarchy || go.transform.IsChildOf(transform)) continue;
 					foreach (Collider2D c in go.GetComponents<Collider2D>()) {

@@ -333,6 +333,10 @@ public static class Scenes
 		Spot("wallDiePlayer", 0, -8, "wallDiePlayer").GetComponent<BoxCollider2D>().size = new Vector2(1000, 1);
 		Spot("Checkpoint", 12, 1, "Checkpoint");
 		Spot("diemKiemTraHetLv", 250);
+		Spot("gold10", 3, 1, "gold10").AddComponent<gold10>();
+		Spot("gold50", 4, 1, "gold50").AddComponent<gold50>();
+		Spot("gold100", 5, 1, "gold100").AddComponent<gold100>();
+		Spot("itemMang", 8, 1, "itemMang").AddComponent<Live>();
 		if (n == 1) Level1(); else if (n == 2) Level2(); else Level3();
 	}
 
@@ -427,10 +431,6 @@ public static class Scenes
 
 	static void Level1()
 	{
-		Spot("gold10", 3, 1, "gold10").AddComponent<gold10>();
-		Spot("gold50", 4, 1, "gold50").AddComponent<gold50>();
-		Spot("gold100", 5, 1, "gold100").AddComponent<gold100>();
-		Spot("itemMang", 8, 1, "itemMang").AddComponent<Live>();
 		Add<Smoke>(Obj("Smoke", null, 0, 2));
 		Spot("posBoss1XH", 200);
 		Spot("DiemKiemTraGround1", 40);
@@ -482,8 +482,6 @@ public static class Scenes
 		Body(doc, 5, 0); Box<BoxCollider2D>(doc, 4, 1, false);
 		Add<rockDoc2>(doc).speed = 200;
 		Spot("rockWall", 40, 2);
-		GameObject chong2 = Spot("Chong2", 100, 1, "chong2");
-		Add<Animator>(chong2); Add<Chong2Controller>(chong2);
 		Chong4Controller c4 = Add<Chong4Controller>(Obj("Chong4", null, 130, 8));
 		c4.goDan = Projectile<danChong>("danChong4", "chong4");
 		c4.goDan.GetComponent<Rigidbody2D>().gravityScale = 1;
@@ -504,6 +502,8 @@ public static class Scenes
 		Add<Backgroundlv3>(Obj("Backgroundlv3")).bg3 = bg3;
 		Enemy<Ninja3>("Ninja3", 120, "ninja3");
 		Spot("posChong", 190);
+		GameObject chong2 = Spot("Chong2", 195, 1, "chong2");
+		Add<Animator>(chong2); Add<Chong2Controller>(chong2);
 		Obj("pos3Bos", null, 215, 1);
 		GameObject boss = Obj("TrumCuoi", null, 220, 2);
 		Add<Animator>(boss); Box<BoxCollider2D>(boss, 2, 3, true);

@@ -21,6 +21,7 @@ namespace UnityEngine
 		public float drag, mass = 1, gravityScale = 1;
 		public bool isKinematic;
 		Vector2 force;
+		Collider2D restingOn;
 
 		public void AddForce(Vector2 f) { force = force + f; }
 
@@ -32,6 +33,7 @@ namespace UnityEngine
 			velocity = velocity * (1 / (1 + drag * dt));
 			Vector3 from = transform.position, to = from + (Vector3)(velocity * dt);
 			Collider2D[] own = GetComponentsInChildren<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToArray();
+			Collider2D ground = null;
 			if (own.Length > 0 && velocity.y < 0) {
 				float half = from.y - own.Min(c => c.Min.y);
 				foreach (GameObject go in EngineHost.SceneObjects()) {
@@ -42,10 +44,19 @@ namespace UnityEngine
 						if (to.x < min.x || to.x > max.x || from.y - half < max.y - 0.01f || to.y - half > max.y) continue;
 						to.y = max.y + half;
 						velocity.y = 0;
+						ground = c;
 					}
 				}
 			}
 			transform.position = to;
+			if (ground != null) {
+				// Resting on a collider: both sides hear of the contact, as the engine reports it each step.
+				string message = ground == restingOn ? "OnCollisionStay2D" : "OnCollisionEnter2D";
+				ContactPoint2D[] contact = { new ContactPoint2D { point = new Vector2(to.x, ground.Max.y), normal = new Vector2(0, 1) } };
+				ground.gameObject.SendMessage(message, new Collision2D { collider = own[0], contacts = contact });
+				gameObject.SendMessage(message, new Collision2D { collider = ground, contacts = contact });
+			}
+			restingOn = ground;
 		}
 	}
 

@@ -432,6 +432,7 @@ public static class Scenes
 	static void Level1()
 	{
 		Add<Smoke>(Obj("Smoke", null, 0, 2));
+		Spot("checkpointBoss", 205, 1, "checkpointBoss");
 		Spot("posBoss1XH", 200);
 		Spot("DiemKiemTraGround1", 40);
 		Ground("1", 60, 3, 10).GetComponent<BoxCollider2D>().isTrigger = true;
@@ -501,6 +502,7 @@ public static class Scenes
 		GameObject bg3 = Obj("bg3"); bg3.SetActive(false);
 		Add<Backgroundlv3>(Obj("Backgroundlv3")).bg3 = bg3;
 		Enemy<Ninja3>("Ninja3", 120, "ninja3");
+		Enemy<zombie3>("zombie3", 100, "zombie3").Tagged("zombie3");
 		Spot("posChong", 190);
 		GameObject chong2 = Spot("Chong2", 195, 1, "chong2");
 		Add<Animator>(chong2); Add<Chong2Controller>(chong2);

@@ -46,7 +46,6 @@ public static class Play
 		case "event": Find(w[1]).SendMessage(w[2]); EngineHost.Step(); break;
 		case "meet": Meet(Find(w[1]), Find(w.Length > 2 ? w[2] : "player")); EngineHost.Step(); break;
 		case "quit": Application.Quit(); break;
-		case "dump": return string.Join("\n", Resources().Select(g => g.name + (g.activeInHierarchy ? "" : " (off)") + " " + string.Join(",", g.GetComponents<Component>().Select(c => c.GetType().Name))));
 		default: return "unknown line: " + line + "\n" + Help;
 		}
 		if (scene != EngineHost.SceneName) EngineHost.Step();

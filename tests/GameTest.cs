@@ -48,6 +48,12 @@ public abstract class GameTest : IDisposable
 
 	protected void ToMenu() { Do("wait 8"); }
 
+	/// <summary>The turret hits the player (40), who gets up again.</summary>
+	protected void Hit(int times)
+	{
+		for (int i = 0; i < times; i++) Do("meet Chong3", "wait 1", "event player Standed");
+	}
+
 	/// <summary>Into level 1 from the menu, the help already seen.</summary>
 	protected void ToLevel()
 	{

@@ -169,8 +169,8 @@ public class LevelTests : GameTest
 		Do("meet Chong3");
 		Assert.Equal(260, Player.getHp());
 		Assert.True(Player.transform.position.y > 1.1f);
-		Assert.True(Player.GetComponent<Animator>().GetBool("fall") || Player.transform.position.y > 1.1f);
-		Do("wait 1", "event player Standed", "meet Chong3", "wait 1", "event player Standed", "meet Chong3");
+		Do("wait 1", "event player Standed");
+		Hit(2);
 		Assert.Equal(180, Player.getHp());
 		Assert.Equal(2, Player.getTotalLive());
 		Assert.False(Shown("Life2"));
@@ -188,10 +188,10 @@ public class LevelTests : GameTest
 	public void HealOverflowOpensTheNextLife()
 	{
 		ToLevel();
-		Do("meet Chong3", "wait 1", "event player Standed", "meet Chong3", "wait 1", "event player Standed", "meet Chong3");
+		Hit(3);
 		Assert.Equal(2, Player.getTotalLive());
 		Assert.Equal(80, Player.curHpBar);
-		Do("event player Standed", "meet itemMau");
+		Do("meet itemMau");
 		Assert.Equal(3, Player.getTotalLive());
 		Assert.Equal(30, Player.curHpBar);
 		Assert.Equal(230, Player.getHp());

@@ -6,11 +6,6 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-	void Hit(int times)
-	{
-		for (int i = 0; i < times; i++) Do("meet Chong3", "wait 1", "event player Standed");
-	}
-
 	[Fact]
 	public void FirstHealIsFreeThenCostsFourHundred()
 	{

@@ -82,10 +82,9 @@ public class SocialTests : GameTest
 		Phone.CountryIso = "vn";
 		Account("1001", "Lan", "a", "b", "c", "d", "e");
 		ToLevel();
-		Do("meet Chong3", "wait 1", "event player Standed", "meet Chong3", "wait 1", "event player Standed", "meet Chong3",
-			"wait 1", "event player Standed", "meet Chong3", "wait 1", "event player Standed", "meet Chong3", "wait 1", "event player Standed", "meet Chong3");
+		Hit(6);
 		Assert.Equal(60, Player.getHp());
-		Do("event player Standed", "event Ninja1 Attack", "meet Knife");
+		Do("event Ninja1 Attack", "meet Knife");
 		Assert.True(Player.popUpInvite[0].activeSelf);
 		Assert.Contains("paused", Play.Screen());
 		Do("click fbManager Onclick_Invite", "click fbManager Onclick_Invite");

@@ -149,17 +149,16 @@ namespace UnityEngine
 			GameObject go = new GameObject(source.name);
 			MakingPrefab = was;
 			go.tag = source.tag; go.layer = source.layer; go.active = source.active;
-			go.components.Clear();
+			Transform t = go.transform, st = source.transform;
+			t.localPosition = st.localPosition; t.localRotation = st.localRotation; t.localScale = st.localScale;
 			map[source] = go;
-			foreach (Component c in source.components) {
+			map[st] = t;
+			foreach (Component c in source.components.Skip(1)) {
 				Component cc = (Component)c.Clone();
 				cc.gameObject = go;
 				go.components.Add(cc);
 				map[c] = cc;
 			}
-			Transform t = go.transform, st = source.transform;
-			typeof(Transform).GetField("children", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, new List<Transform>());
-			typeof(Transform).GetField("parentTransform", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t, null);
 			foreach (Transform child in st) CopyTree(child.gameObject, map).transform.Attach(t);
 			return go;
 		}

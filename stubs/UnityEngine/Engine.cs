@@ -24,16 +24,12 @@ namespace UnityEngine
 		internal float resumeAt;
 		internal bool done;
 	}
-	public class AsyncOperation : YieldInstruction
-	{
-		public bool isDone;
-	}
+	public class AsyncOperation : YieldInstruction { }
 
 	public static class EngineHost
 	{
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		static readonly List<GameObject> scene = new List<GameObject>();
-		static readonly List<Object> keptOnLoad = new List<Object>();
 		static readonly List<MonoBehaviour> awaitingAwake = new List<MonoBehaviour>();
 		static readonly HashSet<MonoBehaviour> awoken = new HashSet<MonoBehaviour>(), started = new HashSet<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -67,7 +63,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject go in scene.ToArray()) DestroyNow(go);
-			scene.Clear(); keptOnLoad.Clear(); awaitingAwake.Clear(); awoken.Clear(); started.Clear();
+			scene.Clear(); awaitingAwake.Clear(); awoken.Clear(); started.Clear();
 			coroutines.Clear(); doomed.Clear(); invocations.Clear(); Errors.Clear();
 			sceneToLoad = null; SceneName = null; QuitCalled = false;
 			Time.Reset(); Input.Reset(); AudioListener.volume = 1;
@@ -79,22 +75,17 @@ namespace UnityEngine
 			else Errors.Add("Level '" + name + "' couldn't be loaded");
 		}
 
-		/// <summary>Clears the scene (but what is kept on load) and builds the named one at once.</summary>
+		/// <summary>Clears the scene and builds the named one at once.</summary>
 		public static void LoadScene(string name)
 		{
 			if (!builders.ContainsKey(name)) throw new ArgumentException("no scene named " + name);
 			sceneToLoad = null;
 			foreach (GameObject go in scene.ToArray())
-				if (go.transform.parent == null && !keptOnLoad.Contains(go) && !go.GetComponents<Component>().Any(keptOnLoad.Contains)) DestroyNow(go);
+				if (go.transform.parent == null) DestroyNow(go);
 			SceneName = name;
-			Build(builders[name]);
-		}
-
-		/// <summary>Runs the action as the engine loads a scene: objects made in it wake only when it is done.</summary>
-		public static void Build(Action build)
-		{
+			// as the engine loads a scene: the objects made wake only when it is built
 			building++;
-			try { build(); }
+			try { builders[name](); }
 			finally { building--; }
 			if (building == 0) WakeAll();
 		}
@@ -103,7 +94,6 @@ namespace UnityEngine
 		/// <summary>The scene's top objects, in the order they were made.</summary>
 		public static IEnumerable<GameObject> Roots() { return SceneObjects().Where(go => go.transform.parent == null); }
 		internal static IEnumerable<GameObject> SceneObjects() { return scene.Where(go => !go.destroyed && go.inScene).ToArray(); }
-		internal static void KeepOnLoad(Object o) { keptOnLoad.Add(o); }
 
 		internal static void Added(Component c)
 		{
@@ -241,7 +231,7 @@ namespace UnityEngine
 		internal static void Stop(MonoBehaviour owner, object which)
 		{
 			foreach (Coroutine co in coroutines.Where(c => c.owner == owner).ToArray())
-				if (which == null || co.routine == which || (which is string && co.routine.GetType().Name.StartsWith("<" + which + ">"))) { co.done = true; coroutines.Remove(co); }
+				if (co.routine == which || (which is string && co.routine.GetType().Name.StartsWith("<" + which + ">"))) { co.done = true; coroutines.Remove(co); }
 		}
 
 		static void Advance(Coroutine co)

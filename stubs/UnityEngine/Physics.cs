@@ -13,13 +13,10 @@ namespace UnityEngine
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 	}
 
-	public enum ForceMode2D { Force, Impulse }
-
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public float drag, mass = 1, gravityScale = 1;
-		public bool isKinematic;
 		Vector2 force;
 		Collider2D restingOn;
 
@@ -27,7 +24,6 @@ namespace UnityEngine
 
 		internal void Simulate(float dt)
 		{
-			if (isKinematic) { force = Vector2.zero; return; }
 			velocity = velocity + force * (dt / mass) + new Vector2(0, -9.81f * gravityScale * dt);
 			force = Vector2.zero;
 			velocity = velocity * (1 / (1 + drag * dt));
@@ -52,7 +48,7 @@ namespace UnityEngine
 			if (ground != null) {
 				// Resting on a collider: both sides hear of the contact, as the engine reports it each step.
 				string message = ground == restingOn ? "OnCollisionStay2D" : "OnCollisionEnter2D";
-				ContactPoint2D[] contact = { new ContactPoint2D { point = new Vector2(to.x, ground.Max.y), normal = new Vector2(0, 1) } };
+				ContactPoint2D[] contact = { new ContactPoint2D { point = new Vector2(to.x, ground.Max.y) } };
 				ground.gameObject.SendMessage(message, new Collision2D { collider = own[0], contacts = contact });
 				gameObject.SendMessage(message, new Collision2D { collider = ground, contacts = contact });
 			}
@@ -72,7 +68,6 @@ namespace UnityEngine
 	public class BoxCollider2D : Collider2D { }
 	public class CircleCollider2D : Collider2D { }
 	public class EdgeCollider2D : Collider2D { }
-	public class PolygonCollider2D : Collider2D { }
 
 	public class SpringJoint2D : Behaviour
 	{
@@ -81,7 +76,7 @@ namespace UnityEngine
 
 	public struct ContactPoint2D
 	{
-		public Vector2 point, normal;
+		public Vector2 point;
 	}
 
 	public class Collision2D

@@ -13,7 +13,6 @@ namespace UnityEngine
 		public static float timeScale = 1;
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
-		public static float fixedDeltaTime { get { return EngineHost.FrameLength; } }
 		internal static void Advance(float frame) { deltaTime = frame * timeScale; time += deltaTime; }
 		internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; }
 	}
@@ -73,8 +72,6 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue) { object v; return Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void SetFloat(string key, float value) { Values[key] = value; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{
 			File.WriteAllLines(FilePath, Values.Select(kv => kv.Key + "\t" + (kv.Value is float ? "f" : "i") + "\t" + ((IFormattable)kv.Value).ToString(null, CultureInfo.InvariantCulture)));
@@ -91,7 +88,6 @@ namespace UnityEngine
 		public static string streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		/// <summary>Every URL the game opened, in order.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
-		public static string loadedLevelName { get { return EngineHost.SceneName; } }
 		public static void LoadLevel(string name) { EngineHost.RequestLoad(name); }
 		public static AsyncOperation LoadLevelAsync(string name) { EngineHost.RequestLoad(name); return new AsyncOperation(); }
 		public static void OpenURL(string url) { OpenedURLs.Add(url); }
@@ -117,8 +113,7 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public bool loop, mute, isPlaying;
-		public float volume = 1;
+		public bool loop, isPlaying;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
@@ -145,7 +140,7 @@ namespace UnityEngine
 		public Sprite sprite;
 	}
 
-	public enum TextureFormat { RGB24, ARGB32 }
+	public enum TextureFormat { RGB24 }
 	/// <summary>A blank image of a size; nothing draws into it.</summary>
 	public class Texture : Object
 	{
@@ -160,7 +155,7 @@ namespace UnityEngine
 		public byte[] EncodeToPNG() { return new byte[width * height]; }
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 	public static class GUI
 	{
 		/// <summary>What OnGUI drew in the last frames, as the rectangles asked for.</summary>

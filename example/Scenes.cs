@@ -98,7 +98,6 @@ public static class Scenes
 		Introduct intro = Add<Introduct>(go);
 		intro.bg = Ws("bg", go, 3);
 		intro.bg[0].GetComponent<UISprite>().enabled = true;
-		intro.daNgonNgu = W("daNgonNgu", go);
 		Add<Pauser>(Obj("Pauser"));
 	}
 
@@ -107,8 +106,6 @@ public static class Scenes
 		Common(false);
 		GameObject root = ngui;
 		StartController sc = Add<StartController>(root);
-		sc.playGame = Ws("playGame", root, 1);
-		sc.thoat = Ws("thoat", root, 1);
 		sc.chonLevel = Ws("chonLevel", root, 4);
 		Add<UITexture>(sc.chonLevel[0]).enabled = false;
 		sc.huongdan = Ws("huongdan", root, 3);
@@ -145,13 +142,9 @@ public static class Scenes
 		slider.background.GetComponent<UISprite>().SetDimensions(1200, 20);
 		slider.thumb = W("VolumeThumb", volume);
 
-		GameObject starter = Obj("StartGame");
-		StartGame sg = Add<StartGame>(starter);
-		sg.goConti = W("Continue", root); sg.gold = W("Gold", root); sg.ngui = root; sg.SMSManager = smsManager;
-		GameObject fb = FacebookManager();
-		sg.fbManager = fb;
-		loginFBonStart auto = Add<loginFBonStart>(fb);
-		auto.ngui = root; auto.start = starter;
+		StartGame sg = Add<StartGame>(Obj("StartGame"));
+		sg.ngui = root; sg.SMSManager = smsManager;
+		Add<loginFBonStart>(FacebookManager()).ngui = root;
 		Add<InitSignal>(Obj("OneSignal"));
 
 		Leaderboard board = Add<Leaderboard>(Obj("Leaderboard", root));
@@ -202,7 +195,6 @@ public static class Scenes
 		lv.LVSMSIAP = Ws("LVSMSIAP", ngui, 8);
 		lv.fiveStars = W("fiveStars", ngui, false);
 		lv.fiveStarLabel = W("fiveStarLabel", lv.fiveStars);
-		lv.removeAds = Ws("removeAds", ngui, 1);
 		W("Mute", ngui); W("OnSound", ngui);
 
 		smsManager = Obj("SMSManager");
@@ -292,7 +284,6 @@ public static class Scenes
 		pc.quaBai = Ws("quaBai", ngui, 2);
 		pc.quaBai[1].GetComponent<UILabel>().enabled = false;
 		pc.checkpoints = Ws("checkpointSign", ngui, 2);
-		pc.Item = new GameObject[0];
 		GameObject popup = W("PopUpSMS0", ngui, false);
 		pc.PopUpSMS = new GameObject[19];
 		for (int i = 0; i < 19; i++) pc.PopUpSMS[i] = i == 0 ? popup : W("PopUpSMS" + i, i < 17 ? popup : ngui, i != 9 && i != 11);
@@ -307,14 +298,12 @@ public static class Scenes
 		GameObject invite = W("popUpInvite0", ngui, false);
 		pc.popUpInvite = new GameObject[8];
 		for (int i = 0; i < 8; i++) pc.popUpInvite[i] = i == 0 ? invite : W("popUpInvite" + i, invite);
-		pc.gold = pc.gold2 = Prefab("Gold10", go => Pickup<gold10>(go, "gold10"));
 		GameObject win = Obj("WinScreen", ngui);
 		pc.chienThang = Ws("chienThang", win, 3);
 		pc.chienThang[2].GetComponent<UILabel>().enabled = false;
 		pc.goldEfect = W("goldEffect", hud);
 		Add<TweenAlpha>(pc.goldEfect); Add<TweenScale>(pc.goldEfect);
 		pc.PopupAdmob = W("PopupAdmob", ngui, false);
-		pc.PopUpIAP = Ws("PopUpIAP", ngui, 1, false);
 
 		help_manager help = Add<help_manager>(Obj("Help", ngui));
 		help.ngui = ngui; help.control = controls;
@@ -490,7 +479,7 @@ public static class Scenes
 		Chong5Controller c5 = Add<Chong5Controller>(Obj("Chong5", null, 160, 8));
 		c5.goDan = c4.goDan; c5.pos2 = Obj("pos2", c5.gameObject).transform;
 		Spot("posBoss2", 200);
-		GameObject hammer = Enemy<BossHammer>("Boss_Hammmer", 215, "Hummer", (e, go) => {
+		Enemy<BossHammer>("Boss_Hammmer", 215, "Hummer", (e, go) => {
 			e.posScream = go.transform;
 			e.Tooth = Projectile<ToothController>("Tooth", "tooth");
 		});

@@ -117,8 +117,6 @@ public static class GoogleMobileAd
 public class UM_PurchaseResult
 {
 	public bool isSuccess;
-	// The product id that was asked for.
-	public string product;
 }
 
 public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
@@ -135,7 +133,6 @@ public class UM_InAppPurchaseManager : SA_Singleton<UM_InAppPurchaseManager>
 	{
 		UM_PurchaseResult result = new UM_PurchaseResult();
 		result.isSuccess = false;
-		result.product = productId;
 		dispatch("on_purchase_flow_finished", result);
 	}
 }

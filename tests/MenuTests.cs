@@ -179,7 +179,7 @@ public class MenuTests : GameTest
 		ToMenu();
 		Do("click UIRoot chonLV2", "click UIRoot yesChonLV2IAP");
 		Assert.StartsWith("[startGame]", Do("wait 0.1"));
-		UM_PurchaseResult paid = new UM_PurchaseResult { isSuccess = true, product = "ActiveLV2" };
+		UM_PurchaseResult paid = new UM_PurchaseResult { isSuccess = true };
 		SA_Singleton<UM_InAppPurchaseManager>.instance.dispatch("on_purchase_flow_finished", paid);
 		Assert.StartsWith("[lv2]", Do("wait 0.1"));
 	}

@@ -488,6 +488,7 @@ public static class Scenes
 	static void Level3()
 	{
 		foreach (string name in new[] { "2", "3", "4", "RespawnGround" }) Spot(name, 40 + 30 * "234R".IndexOf(name[0]), -2);
+		player.GetComponent<PlayerController>().delGroundLevel3 = 1;
 		GameObject bg3 = Obj("bg3"); bg3.SetActive(false);
 		Add<Backgroundlv3>(Obj("Backgroundlv3")).bg3 = bg3;
 		Enemy<Ninja3>("Ninja3", 120, "ninja3");

@@ -106,7 +106,11 @@ public class BossTests : GameTest
 		Do("meet 2", "meet 3");
 		Assert.NotNull(Find("ground2(Clone)"));
 		Assert.NotNull(Find("ground3(Clone)"));
+		Assert.Null(Find("ground1(Clone)"));
 		Assert.Null(Find("ground4(Clone)"));
+		Do("meet 4");
+		Assert.Null(Find("ground2(Clone)"));
+		Assert.NotNull(Find("ground4(Clone)"));
 	}
 
 	[Fact]

@@ -42,7 +42,7 @@ public static class Play
 			Input.Set(w[1], false);
 			EngineHost.Step();
 			break;
-		case "click": Find(w[1]).SendMessage(w[2]); EngineHost.Step(); break;
+		case "click":
 		case "event": Find(w[1]).SendMessage(w[2]); EngineHost.Step(); break;
 		case "meet": Meet(Find(w[1]), Find(w.Length > 2 ? w[2] : "player")); EngineHost.Step(); break;
 		case "quit": Application.Quit(); break;
@@ -80,7 +80,7 @@ public static class Play
 	{
 		List<string> lines = new List<string>();
 		lines.Add("[" + EngineHost.SceneName + (Time.timeScale == 0 ? ", paused" : "") + (EngineHost.QuitCalled ? ", quit" : "") + "]");
-		GameObject[] all = Resources().Where(go => go.activeInHierarchy).ToArray();
+		GameObject[] all = OnScreen().Where(go => go.activeInHierarchy).ToArray();
 		string shown = string.Join(", ", all.Where(go => go.GetComponent<UISprite>() != null && go.GetComponent<UISprite>().enabled).Select(go => go.name));
 		if (shown != "") lines.Add("shown: " + shown);
 		foreach (GameObject go in all) {
@@ -92,7 +92,7 @@ public static class Play
 		return string.Join("\n", lines);
 	}
 
-	static IEnumerable<GameObject> Resources()
+	static IEnumerable<GameObject> OnScreen()
 	{
 		return EngineHost.Roots().SelectMany(Tree);
 	}

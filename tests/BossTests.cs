@@ -6,19 +6,6 @@ using Xunit;
 
 public class BossTests : GameTest
 {
-	void ToLevel(int n)
-	{
-		PlayerPrefs.SetInt("level", n);
-		PlayerPrefs.SetInt("Help", 1);
-		ToMenu();
-		Do("click UIRoot ContinueOnClick", "wait 0.1");
-	}
-
-	void Near(string name, float dx = -1)
-	{
-		Player.transform.position = Find(name).transform.position + new Vector3(dx, 0, 0);
-	}
-
 	[Fact]
 	public void PlayerRidesTheFlyingRock()
 	{

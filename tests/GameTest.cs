@@ -62,6 +62,21 @@ public abstract class GameTest : IDisposable
 		Do("click UIRoot PlayOnClick", "wait 0.1");
 	}
 
+	/// <summary>Into the saved level N by Continue, the help already seen.</summary>
+	protected void ToLevel(int n)
+	{
+		PlayerPrefs.SetInt("level", n);
+		PlayerPrefs.SetInt("Help", 1);
+		ToMenu();
+		Do("click UIRoot ContinueOnClick", "wait 0.1");
+	}
+
+	/// <summary>Puts the player dx from the named object, on its line.</summary>
+	protected static void Near(string name, float dx = -1)
+	{
+		Player.transform.position = Find(name).transform.position + new Vector3(dx, 0, 0);
+	}
+
 	protected static T Get<T>(string name) where T : class { return GameObject.Find(name).GetComponent<T>(); }
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
 	protected static bool Shown(string name) { GameObject go = GameObject.Find(name); return go != null && go.GetComponent<UISprite>().enabled; }

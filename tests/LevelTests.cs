@@ -145,7 +145,7 @@ public class LevelTests : GameTest
 		Do("wait 0.1");
 		Assert.True(sword.GetBool("Walk"));
 		Assert.True(Find("EnemySword").transform.position.x < 100);
-		Player.transform.position = Find("EnemySword").transform.position + new Vector3(-1, 0, 0);
+		Near("EnemySword");
 		Do("wait 0.5");
 		Assert.True(sword.GetBool("Attack"));
 	}

@@ -32,10 +32,10 @@ public class PartsTests : GameTest
 	{
 		ToLevel();
 		Animator boxer = Get<Animator>("Boxing");
-		Player.transform.position = Find("Boxing").transform.position + new Vector3(-3, 0, 0);
+		Near("Boxing", -3);
 		Do("wait 0.1");
 		Assert.True(boxer.GetBool("defend"));
-		Player.transform.position = Find("Boxing").transform.position + new Vector3(-1, 0, 0);
+		Near("Boxing");
 		Do("wait 0.5");
 		Assert.True(boxer.GetBool("attack"));
 		Do("key Attack", "meet Boxing");
@@ -93,7 +93,7 @@ public class PartsTests : GameTest
 		ToLevel();
 		Assert.Equal(180, Get<EnemySword>("EnemySword").getHp());
 		Assert.Equal(900, Get<Boss1>("Boss1").getHp());
-		Player.transform.position = Find("EnemySword").transform.position + new Vector3(-1.5f, 0, 0);
+		Near("EnemySword", -1.5f);
 		Do("wait 0.5", "event EnemySword StartAttack", "meet EnemySword");
 		Assert.Equal(265, Player.getHp());
 		Do("meet checkpointBoss", "meet wallDiePlayer", "wait 2.6");
@@ -103,10 +103,7 @@ public class PartsTests : GameTest
 	[Fact]
 	public void FinalLevelZombieTurnsAtTheCamera()
 	{
-		PlayerPrefs.SetInt("level", 3);
-		PlayerPrefs.SetInt("Help", 1);
-		ToMenu();
-		Do("click UIRoot ContinueOnClick");
+		ToLevel(3);
 		Assert.Equal(90, Get<zombie3>("zombie3").getHp());
 		bool right = Get<zombie3>("zombie3").facingRight;
 		Do("meet zombie3 \"Main Camera\"");

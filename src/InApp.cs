@@ -44,6 +44,9 @@ public class InApp : MonoBehaviour
                 case 7:
                     player.GetComponent<PlayerController>().choiLai();
                     break;
+                case 8:
+                    UIROOTStart.GetComponent<LV1ButtonController>().mauPopupClickYes();
+                    break;
             }
         }
     }

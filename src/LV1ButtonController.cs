@@ -113,7 +113,6 @@ public class LV1ButtonController : MonoBehaviour {
 			int clickAds=PlayerPrefs.GetInt("clickAd")+1;
 			PlayerPrefs.SetInt("clickAd",clickAds);
 			GoogleMobileAd.OnclickAD = false;
-			StartCoroutine (delayAd ());
 			PlayerPrefs.SetInt ("CountPlay",1);
 			print ("vao day");
 		}
@@ -560,6 +559,7 @@ public void BoQuaOnClick() {
 		this.SMSManager.GetComponent<SMSManager> ().Caculator_content (8);
 	}
 	public void muaHoimauPOPUPIAP(){
+		itemID = 8;
 		SA_Singleton<UM_InAppPurchaseManager>.instance.Purchase ("muaMau");
 	}
 	public void setHoiMauSMS(bool x){

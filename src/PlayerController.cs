@@ -1644,8 +1644,9 @@ public void choiLai(){
 		
 			//tro ve hp 100
 		if(PlayerPrefs.GetInt("level")==1){
-			// A restart resets the level's database row to 3 full lives (300 hp).
-			updateData(300,0,3,3,1);
+			// A restart resets the database row to 3 full lives (300 hp). Levels 1 and 2 both
+			// write row 2, and level 3 writes row 3.
+			updateData(300,0,3,3,2);
 			if(PlayerPrefs.GetInt("Help")==1){
 					// limitAdmob counts restarts. On level 1 it counts only when Help is 1.
 					float p=PlayerPrefs.GetFloat("limitAdmob")+1;

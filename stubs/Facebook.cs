@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Facebook
 {
-	public enum HttpMethod { GET, POST, DELETE }
+	public enum HttpMethod { GET, POST }
 }
 
 namespace Facebook.MiniJSON
@@ -60,13 +60,11 @@ public delegate void FacebookDelegate(FBResult result);
 public class FBResult
 {
 	public string Text { get; private set; }
-	public string Error { get; private set; }
 	public Texture2D Texture { get; private set; }
 
-	public FBResult(string text, string error = null, Texture2D texture = null)
+	public FBResult(string text, Texture2D texture = null)
 	{
 		Text = text;
-		Error = error;
 		Texture = texture;
 	}
 }
@@ -108,17 +106,15 @@ public static class FB
 
 	public static void Login(string scope, FacebookDelegate callback)
 	{
-		string error = null;
-		if (!IsInitialized) error = "FB.Init has not been called";
-		else if (string.IsNullOrEmpty(LocalUserId)) error = "No account: login cancelled";
-		IsLoggedIn = error == null;
+		// No account (or no init): the login is cancelled.
+		IsLoggedIn = IsInitialized && !string.IsNullOrEmpty(LocalUserId);
 		AccessToken = IsLoggedIn ? Guid.NewGuid().ToString("N") : null;
-		Answer(callback, null, error);
+		Answer(callback, null);
 	}
 
 	public static void API(string query, Facebook.HttpMethod method, FacebookDelegate callback, WWWForm formData = null)
 	{
-		if (!IsLoggedIn) { Answer(callback, null, "Not logged in"); return; }
+		if (!IsLoggedIn) { Answer(callback, null); return; }
 		string path = query.TrimStart('/'), args = "";
 		int q = path.IndexOf('?');
 		if (q >= 0) { args = path.Substring(q + 1); path = path.Substring(0, q); }
@@ -134,36 +130,36 @@ public static class FB
 				if (f == "id") me["id"] = LocalUserId;
 				else if (f == "name") me["name"] = LocalUserName;
 			}
-			Answer(callback, Facebook.MiniJSON.Json.Serialize(me), null);
+			Answer(callback, Facebook.MiniJSON.Json.Serialize(me));
 		} else if (path == "me/picture" && method == Facebook.HttpMethod.GET) {
 			string w, h;
 			int width = a.TryGetValue("width", out w) ? int.Parse(w) : 50;
 			int height = a.TryGetValue("height", out h) ? int.Parse(h) : width;
-			if (callback != null) callback(new FBResult("", null, new Texture2D(width, height)));
+			if (callback != null) callback(new FBResult("", new Texture2D(width, height)));
 		} else if (path == "me/photos" && method == Facebook.HttpMethod.POST) {
-			Answer(callback, Keep(new FBPost { Path = path, Form = formData }), null);
+			Answer(callback, Keep(new FBPost { Path = path, Form = formData }));
 		} else {
-			Answer(callback, null, "Unsupported request: " + method + " " + query);
+			Answer(callback, null);
 		}
 	}
 
 	public static void Feed(string link = "", string linkName = "", string linkCaption = "", string picture = "",
 		FacebookDelegate callback = null)
 	{
-		if (!IsLoggedIn) { Answer(callback, null, "Not logged in"); return; }
+		if (!IsLoggedIn) { Answer(callback, null); return; }
 		var p = new FBPost { Path = "me/feed" };
 		p.Fields["link"] = link;
 		p.Fields["linkName"] = linkName;
 		p.Fields["linkCaption"] = linkCaption;
 		p.Fields["picture"] = picture;
-		Answer(callback, Keep(p), null);
+		Answer(callback, Keep(p));
 	}
 
 	/// <summary>Sends the request to FriendsToPick (at most maxRecipients of them).</summary>
 	public static void AppRequest(string message, string title = "", int? maxRecipients = null,
 		FacebookDelegate callback = null)
 	{
-		if (!IsLoggedIn) { Answer(callback, null, "Not logged in"); return; }
+		if (!IsLoggedIn) { Answer(callback, null); return; }
 		var picked = new List<object>();
 		foreach (var id in FriendsToPick) {
 			if (maxRecipients.HasValue && picked.Count >= maxRecipients.Value) break;
@@ -175,7 +171,7 @@ public static class FB
 		p.Fields["to"] = string.Join(",", picked);
 		Posts.Add(p);
 		Answer(callback, Facebook.MiniJSON.Json.Serialize(new Dictionary<string, object> {
-			{ "request", Posts.Count.ToString() }, { "to", picked } }), null);
+			{ "request", Posts.Count.ToString() }, { "to", picked } }));
 	}
 
 	static string Keep(FBPost p)
@@ -184,9 +180,9 @@ public static class FB
 		return Facebook.MiniJSON.Json.Serialize(new Dictionary<string, object> { { "id", LocalUserId + "_" + Posts.Count } });
 	}
 
-	static void Answer(FacebookDelegate callback, string text, string error)
+	static void Answer(FacebookDelegate callback, string text)
 	{
-		if (callback != null) callback(new FBResult(text, error));
+		if (callback != null) callback(new FBResult(text));
 	}
 }
 

@@ -1,7 +1,11 @@
 // Stands in for the GameSparks client (the game's server), written from src/'s calls: Facebook connect,
-// the "postscore" event and the "leaderboard" leaderboard, kept in memory for the run. No network.
+// the "postscore" event and the "leaderboard" leaderboard, kept in a file beside the program, so that the players
+// of separate runs share one board. No network.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
 using GameSparks.Api.Responses;
 using GameSparks.Core;
 
@@ -27,15 +31,34 @@ namespace GameSparks.Core
 	public static class GameSparksServer
 	{
 		internal class Player { public string FacebookId, Name; public long? Score; public long Order; }
-		internal static readonly List<Player> Players = new List<Player>();
+		public static string FilePath = Path.Combine(AppContext.BaseDirectory, "gamesparks.txt");
+		static List<Player> players;
 		internal static Player Current;
-		internal static long Posted;
 
+		/// <summary>The players, read from the file on first use: id, name, best score and when it was posted.</summary>
+		internal static List<Player> Players
+		{
+			get {
+				if (players != null) return players;
+				players = new List<Player>();
+				if (File.Exists(FilePath))
+					foreach (string[] p in File.ReadAllLines(FilePath).Select(l => l.Split('\t')).Where(p => p.Length == 4))
+						players.Add(new Player { FacebookId = p[0], Name = p[1], Score = p[2] == "" ? (long?)null : long.Parse(p[2], CultureInfo.InvariantCulture),
+							Order = long.Parse(p[3], CultureInfo.InvariantCulture) });
+				return players;
+			}
+		}
+
+		internal static void Save()
+		{
+			File.WriteAllLines(FilePath, Players.Select(p => p.FacebookId + "\t" + p.Name + "\t" + p.Score + "\t" + p.Order));
+		}
+
+		/// <summary>Host side: forgets who is connected and what was read, so the next read comes from the file.</summary>
 		public static void Reset()
 		{
-			Players.Clear();
+			players = null;
 			Current = null;
-			Posted = 0;
 		}
 
 		/// <summary>A token is good while it is the signed-in Facebook account's own.</summary>
@@ -48,6 +71,7 @@ namespace GameSparks.Core
 				Players.Add(Current);
 			}
 			Current.Name = FB.LocalUserName ?? "";
+			Save();
 			return null;
 		}
 	}
@@ -57,7 +81,7 @@ namespace GameSparks.Api.Responses
 {
 	public class GSResponse
 	{
-		public GSData Errors { get; internal set; }
+		internal GSData Errors;
 		public bool HasErrors { get { return Errors != null; } }
 	}
 
@@ -122,7 +146,8 @@ namespace GameSparks.Api.Requests
 			if (p == null) r.Errors = new GSData("authentication", "NOTAUTHORIZED");
 			else if (p.Score == null || score > p.Score) {
 				p.Score = score;
-				p.Order = ++GameSparksServer.Posted;
+				p.Order = GameSparksServer.Players.Max(o => o.Order) + 1;
+				GameSparksServer.Save();
 			}
 			if (callback != null) callback(r);
 		}

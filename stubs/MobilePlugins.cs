@@ -10,12 +10,10 @@ namespace UnionAssets.FLE
 {
 	public class CEvent
 	{
-		public string name;
 		public object data;
 
-		public CEvent(string name, object data)
+		public CEvent(object data)
 		{
-			this.name = name;
 			this.data = data;
 		}
 	}
@@ -35,7 +33,7 @@ namespace UnionAssets.FLE
 		public void dispatch(string eventName, object data)
 		{
 			if (listeners.ContainsKey(eventName)) {
-				CEvent e = new CEvent(eventName, data);
+				CEvent e = new CEvent(data);
 				foreach (Action<CEvent> listener in listeners[eventName].ToArray()) {
 					listener(e);
 				}
@@ -61,8 +59,8 @@ public class SA_Singleton<T> : EventDispatcher where T : MonoBehaviour, new()
 
 public class UM_AdManager : SA_Singleton<UM_AdManager>
 {
-	public bool IsInited;
 	public int Interstitials;
+	public bool InterstitialShown;
 	// Banner id -> where it sits; ShownBanners holds the ids on screen.
 	public readonly Dictionary<int, TextAnchor> Banners = new Dictionary<int, TextAnchor>();
 	public readonly HashSet<int> ShownBanners = new HashSet<int>();
@@ -70,7 +68,6 @@ public class UM_AdManager : SA_Singleton<UM_AdManager>
 
 	public void Init()
 	{
-		IsInited = true;
 	}
 
 	public int CreateAdBanner(TextAnchor anchor)
@@ -100,6 +97,22 @@ public class UM_AdManager : SA_Singleton<UM_AdManager>
 	public void StartInterstitialAd()
 	{
 		Interstitials++;
+		InterstitialShown = true;
+	}
+
+	/// <summary>Host side: the player clicks the ad on the screen, the interstitial over all else or a shown banner, and
+	/// the plug-in reports it; false when no ad is shown.</summary>
+	public bool Click()
+	{
+		if (InterstitialShown) {
+			InterstitialShown = false;
+			GoogleMobileAd.OnclickAD = true;
+		} else if (ShownBanners.Count > 0) {
+			SA_Singleton<AndroidAdMobController>.instance.clickBanner = true;
+		} else {
+			return false;
+		}
+		return true;
 	}
 }
 
@@ -141,9 +154,7 @@ public class UM_NotificationController : SA_Singleton<UM_NotificationController>
 {
 	public class LocalNotification
 	{
-		public string title;
 		public string message;
-		public int seconds;
 	}
 
 	public readonly List<LocalNotification> Scheduled = new List<LocalNotification>();
@@ -151,9 +162,7 @@ public class UM_NotificationController : SA_Singleton<UM_NotificationController>
 	public void ScheduleLocalNotification(string title, string message, int seconds)
 	{
 		LocalNotification n = new LocalNotification();
-		n.title = title;
 		n.message = message;
-		n.seconds = seconds;
 		Scheduled.Add(n);
 	}
 

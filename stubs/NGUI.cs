@@ -1,5 +1,5 @@
 // Stands in for the NGUI user-interface plug-in: widgets keep their state, the grid lays out its
-// children, tweens run over time, and NGUITools.AddChild copies a prefab under a parent.
+// children, tweens start, and NGUITools.AddChild copies a prefab under a parent.
 using System;
 using UnityEngine;
 
@@ -46,18 +46,13 @@ public class UIButton : MonoBehaviour {
 }
 
 public class UIGrid : MonoBehaviour {
-	public float cellWidth = 200f, cellHeight = 200f;
-	public int maxPerLine;
-
-	// Places the active children left to right, maxPerLine to a row (0: one row), rows going down.
+	// Places the active children left to right, one cell of 200 apart.
 	public void Reposition () {
 		int i = 0;
 		foreach (Transform t in transform) {
 			if (!t || !t.gameObject.activeSelf)
 				continue;
-			int x = maxPerLine > 0 ? i % maxPerLine : i;
-			int y = maxPerLine > 0 ? i / maxPerLine : 0;
-			t.localPosition = new Vector3(x * cellWidth, -y * cellHeight, t.localPosition.z);
+			t.localPosition = new Vector3(i * 200f, 0f, t.localPosition.z);
 			i++;
 		}
 	}
@@ -74,43 +69,14 @@ public static class NGUITools {
 	}
 }
 
-// Runs a tween from its start to its end over duration seconds after PlayForward.
-public abstract class Tween : MonoBehaviour {
-	public float duration = 1f;
-	public float factor;
-	public bool playing;
-
+// A tween runs from its start to its end; the game sets neither, so both are the widget's own state and playing it
+// changes nothing.
+public class TweenAlpha : MonoBehaviour {
 	public void PlayForward () {
-		factor = 0f;
-		playing = true;
-		Apply(0f);
-	}
-
-	void Update () {
-		if (!playing)
-			return;
-		factor = duration > 0f ? Math.Min(1f, factor + Time.deltaTime / duration) : 1f;
-		Apply(factor);
-		playing = factor < 1f;
-	}
-
-	protected abstract void Apply (float f);
-}
-
-public class TweenAlpha : Tween {
-	public float from = 1f, to = 1f;
-
-	protected override void Apply (float f) {
-		UIWidget w = GetComponent<UIWidget>();
-		if (w != null)
-			w.alpha = from + (to - from) * f;
 	}
 }
 
-public class TweenScale : Tween {
-	public Vector3 from = Vector3.one, to = Vector3.one;
-
-	protected override void Apply (float f) {
-		transform.localScale = from + (to - from) * f;
+public class TweenScale : MonoBehaviour {
+	public void PlayForward () {
 	}
 }

@@ -17,8 +17,7 @@ namespace UnityEngine
 
 	public class AndroidJavaProxy
 	{
-		public readonly string javaInterface;
-		public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
+		public AndroidJavaProxy(string javaInterface) { }
 		internal void Invoke(string method, params object[] args) { GetType().GetMethod(method).Invoke(this, args); }
 	}
 

@@ -200,7 +200,7 @@ namespace UnityEngine
 
 		/// <summary>Calls a method by name on a component, private ones too, as the engine's messages do; a method
 		/// that returns IEnumerator runs as a coroutine.</summary>
-		internal static object Call(Component target, string name, object arg, bool asRoutine = true)
+		internal static object Call(Component target, string name, object arg)
 		{
 			string key = target.GetType().FullName + "." + name + (arg == null ? "" : "/1");
 			MethodInfo m;
@@ -215,7 +215,7 @@ namespace UnityEngine
 			object result;
 			try { result = m.Invoke(target, m.GetParameters().Length == 0 ? null : new[] { arg }); }
 			catch (TargetInvocationException e) { Fail(target, e.InnerException); return null; }
-			if (result is IEnumerator && asRoutine) Start((MonoBehaviour)target, (IEnumerator)result);
+			if (result is IEnumerator) Start((MonoBehaviour)target, (IEnumerator)result);
 			return result;
 		}
 
@@ -228,10 +228,10 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void Stop(MonoBehaviour owner, object which)
+		internal static void Stop(MonoBehaviour owner, IEnumerator which)
 		{
 			foreach (Coroutine co in coroutines.Where(c => c.owner == owner).ToArray())
-				if (co.routine == which || (which is string && co.routine.GetType().Name.StartsWith("<" + which + ">"))) { co.done = true; coroutines.Remove(co); }
+				if (co.routine == which) { co.done = true; coroutines.Remove(co); }
 		}
 
 		static void Advance(Coroutine co)

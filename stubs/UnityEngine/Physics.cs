@@ -1,6 +1,6 @@
 // Stand-in for the engine's 2D physics, plain: bodies move by their velocity under gravity and rest, by the lowest
-// of their solid colliders, on the top of solid colliders below them; OverlapCircle finds colliders by layer and
-// distance. Contacts and triggers are reported by the host, which sends OnTriggerEnter2D itself.
+// of their solid colliders, on the top of solid colliders below them, where friction slows them to a stop;
+// OverlapCircle finds colliders by layer and distance. Contacts and triggers are reported by the host, which sends OnTriggerEnter2D itself.
 using System;
 using System.Linq;
 
@@ -27,6 +27,11 @@ namespace UnityEngine
 			velocity = velocity + force * (dt / mass) + new Vector2(0, -9.81f * gravityScale * dt);
 			force = Vector2.zero;
 			velocity = velocity * (1 / (1 + drag * dt));
+			if (restingOn != null) {
+				// ground friction (a coefficient of 0.5) against the sideways speed
+				float slow = 0.5f * 9.81f * gravityScale * dt;
+				velocity.x = Math.Abs(velocity.x) <= slow ? 0 : velocity.x - Math.Sign(velocity.x) * slow;
+			}
 			Vector3 from = transform.position, to = from + (Vector3)(velocity * dt);
 			Collider2D[] own = GetComponentsInChildren<Collider2D>().Where(c => c.enabled && !c.isTrigger).ToArray();
 			Collider2D ground = null;
@@ -59,11 +64,10 @@ namespace UnityEngine
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
-		public Vector2 offset;
 		/// <summary>The collider's box; a circle's is its diameter square.</summary>
 		public Vector2 size = new Vector2(1, 1);
-		internal Vector2 Min { get { Vector2 c = (Vector2)transform.position + offset; return c - size * 0.5f; } }
-		internal Vector2 Max { get { Vector2 c = (Vector2)transform.position + offset; return c + size * 0.5f; } }
+		internal Vector2 Min { get { return (Vector2)transform.position - size * 0.5f; } }
+		internal Vector2 Max { get { return (Vector2)transform.position + size * 0.5f; } }
 	}
 	public class BoxCollider2D : Collider2D { }
 	public class CircleCollider2D : Collider2D { }

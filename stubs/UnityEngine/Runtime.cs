@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal static void Reset() { timeScale = 1; deltaTime = 0; time = 0; }
 	}
 
-	public enum KeyCode { None, Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, A, D, P, W }
+	public enum KeyCode { Space, Escape, UpArrow, DownArrow, LeftArrow, RightArrow, A, D, P, W }
 
 	/// <summary>Keys, buttons and axes as the host holds them; a press counts as down for one frame.</summary>
 	public static class Input
@@ -38,7 +38,6 @@ namespace UnityEngine
 		public static bool GetKeyUp(KeyCode k) { return up.Contains(k.ToString()); }
 		public static bool GetButton(string b) { return held.Contains(b); }
 		public static bool GetButtonDown(string b) { return down.Contains(b); }
-		public static bool GetButtonUp(string b) { return up.Contains(b); }
 		public static float GetAxis(string axis)
 		{
 			if (axis == "Horizontal") return Pair("RightArrow", "D", "Right") - Pair("LeftArrow", "A", "Left");
@@ -80,7 +79,7 @@ namespace UnityEngine
 		public static void Reload() { values = null; }
 	}
 
-	public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
+	public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
 
 	public static class Application
 	{
@@ -107,8 +106,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool Quiet = true;
-		public static void Log(object message) { if (!Quiet) Console.Error.WriteLine(message); }
+		public static void Log(object message) { }
 	}
 
 	public class AudioSource : Behaviour
@@ -158,21 +156,19 @@ namespace UnityEngine
 	public enum ScaleMode { StretchToFill }
 	public static class GUI
 	{
-		/// <summary>What OnGUI drew in the last frames, as the rectangles asked for.</summary>
-		public static readonly List<Rect> Drawn = new List<Rect>();
-		public static void DrawTexture(Rect position, Texture image, ScaleMode mode, bool alphaBlend, float aspect) { Drawn.Add(position); }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode mode, bool alphaBlend, float aspect) { }
 	}
 
-	public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+	public enum TextAnchor { UpperCenter }
 
 	/// <summary>Reads local files only: there is no network.</summary>
 	public class WWW : YieldInstruction
 	{
-		public string text = "", error;
+		public string text = "";
 		public WWW(string url)
 		{
 			string path = url.StartsWith("file://") ? url.Substring(7) : url;
-			if (File.Exists(path)) text = File.ReadAllText(path); else error = "not found: " + url;
+			if (File.Exists(path)) text = File.ReadAllText(path);
 		}
 	}
 
@@ -180,7 +176,6 @@ namespace UnityEngine
 	{
 		public readonly Dictionary<string, object> fields = new Dictionary<string, object>();
 		public void AddField(string name, string value) { fields[name] = value; }
-		public void AddBinaryData(string name, byte[] data) { fields[name] = data; }
 		public void AddBinaryData(string name, byte[] data, string fileName) { fields[name] = data; }
 	}
 }

@@ -13,9 +13,10 @@ public static class Play
   wait SECONDS                 let the game run
   key NAME [SECONDS]           hold a key (UpArrow, DownArrow, LeftArrow, RightArrow, Space, Escape, W, A, D, P)
                                or a touch button (Jump, Attack, Left, Right) for a frame or for SECONDS
-  click OBJECT METHOD          press a button whose handler is METHOD on OBJECT (e.g. click UIRoot PlayOnClick)
+  click OBJECT METHOD          press a button that calls METHOD on OBJECT (e.g. click UIRoot PlayOnClick)
   meet OBJECT [OTHER]          OBJECT meets the player (or OTHER): OnTriggerEnter2D both ways
-  event OBJECT METHOD          an animation event on OBJECT (e.g. event player Standed)
+  event OBJECT METHOD          an animation event that OBJECT's animations fire (e.g. event player Standed)
+  ad                           click the ad on the screen
   quit                         quit the game";
 
 	/// <summary>Loads the first scene, as the engine does when the game starts.</summary>
@@ -42,8 +43,12 @@ public static class Play
 			Input.Set(w[1], false);
 			EngineHost.Step();
 			break;
-		case "click":
-		case "event": Find(w[1]).SendMessage(w[2]); EngineHost.Step(); break;
+		case "click": Send(w, "button", x => x.Buttons); break;
+		case "event": Send(w, "animation event", x => x.Events); break;
+		case "ad":
+			if (!SA_Singleton<UM_AdManager>.instance.Click()) return "no ad is on the screen";
+			EngineHost.Step();
+			break;
 		case "meet": Meet(Find(w[1]), Find(w.Length > 2 ? w[2] : "player")); EngineHost.Step(); break;
 		case "quit": Application.Quit(); break;
 		default: return "unknown line: " + line + "\n" + Help;
@@ -54,6 +59,16 @@ public static class Play
 
 	static float Seconds(string[] w, int i) { return float.Parse(w[i], CultureInfo.InvariantCulture); }
 
+	/// <summary>Sends OBJECT the METHOD of a line, if the scene wires it to OBJECT as that kind of input.</summary>
+	static void Send(string[] w, string kind, Func<Wiring, List<string>> wired)
+	{
+		GameObject go = Find(w[1]);
+		Wiring wiring = go.GetComponent<Wiring>();
+		if (wiring == null || !wired(wiring).Contains(w[2])) throw new ArgumentException("no " + kind + " of " + w[1] + " calls " + w[2]);
+		go.SendMessage(w[2]);
+		EngineHost.Step();
+	}
+
 	static GameObject Find(string name)
 	{
 		GameObject go = GameObject.Find(name) ?? GameObject.Find(name + "(Clone)");
@@ -62,10 +77,11 @@ public static class Play
 	}
 
 	/// <summary>Each object of one side with an enabled collider meets each of the other's, as the physics engine
-	/// reports it.</summary>
+	/// reports it: nothing where one side has no enabled collider.</summary>
 	public static void Meet(GameObject a, GameObject b)
 	{
 		Collider2D[] ca = Touching(a), cb = Touching(b);
+		if (ca.Length == 0 || cb.Length == 0) return;
 		foreach (Collider2D c in cb) if (a) a.SendMessage("OnTriggerEnter2D", c);
 		foreach (Collider2D c in ca) if (b) b.SendMessage("OnTriggerEnter2D", c);
 	}
@@ -100,6 +116,9 @@ public static class Play
 	static IEnumerable<GameObject> Tree(GameObject go)
 	{
 		yield return go;
+		// what hangs from a widget that is switched off (a closed panel) is not drawn
+		UIWidget[] widgets = go.GetComponents<UIWidget>();
+		if (widgets.Length > 0 && widgets.All(w => !w.enabled)) yield break;
 		foreach (Transform t in go.transform) foreach (GameObject c in Tree(t.gameObject)) yield return c;
 	}
 }

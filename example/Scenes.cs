@@ -1,11 +1,19 @@
 // The engine's part of the game's scenes: each builder makes, in code, the objects that src/ finds by name or tag
-// and wires their public fields as the engine's inspector would. The art is blank; the positions are a plain
-// layout along one ground line.
+// and wires their public fields, their buttons and their animation events as the engine's inspector would. The art
+// is blank; the positions are a plain layout along one ground line.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using SimpleSQL;
+
+/// <summary>What the inspector wires to an object: the handlers that its buttons call and the events that its
+/// animations fire.</summary>
+public class Wiring : MonoBehaviour
+{
+	public readonly List<string> Buttons = new List<string>(), Events = new List<string>();
+}
 
 public static class Scenes
 {
@@ -13,6 +21,9 @@ public static class Scenes
 
 	public static void Register()
 	{
+		// The level unlocks: objects outside the scenes that every scene's UIRoot refers to, as the inspector does.
+		unlock2 = Prefab("getLevel2", go => Add<unlockLV>(go));
+		unlock3 = Prefab("getLevel3", go => Add<unlockLV>(go));
 		EngineHost.RegisterScene("intro", Intro);
 		EngineHost.RegisterScene("startGame", StartMenu);
 		EngineHost.RegisterScene("lv1", () => Level(1));
@@ -40,6 +51,13 @@ public static class Scenes
 		Add<UISprite>(go).enabled = false;
 		Add<UILabel>(go);
 		go.SetActive(active);
+		return go;
+	}
+
+	/// <summary>A widget that the code shows by switching its object on: its sprite is on.</summary>
+	static GameObject Show(GameObject go)
+	{
+		go.GetComponent<UISprite>().enabled = true;
 		return go;
 	}
 
@@ -88,7 +106,7 @@ public static class Scenes
 	static GameObject BloodPrefab() { return Prefab("Blood", go => Add<Blood>(go)); }
 
 	static SimpleSQLManager db;
-	static GameObject player, ngui, controls, smsManager, sound;
+	static GameObject player, ngui, controls, smsManager, sound, unlock2, unlock3;
 
 	// ---- scenes ----
 
@@ -106,19 +124,23 @@ public static class Scenes
 		Common(false);
 		GameObject root = ngui;
 		StartController sc = Add<StartController>(root);
+		root.Buttons("PlayOnClick", "ContinueOnClick", "thoatGame", "vietnamese", "english", "OnClickFacebook", "OnCickThoatFB",
+			"chonLV1", "chonLV2", "chonLV3", "noChonLV", "huyIAP2", "yesChonLV2", "yesChonLV2IAP", "yesChonLV3", "yesChonLV3IAP", "lvSMS", "lvIAP",
+			"chonLV", "thoatChonLV", "OnClickHuongDan", "OnclickThoatHuongDan");
 		sc.chonLevel = Ws("chonLevel", root, 4);
 		Add<UITexture>(sc.chonLevel[0]).enabled = false;
 		sc.huongdan = Ws("huongdan", root, 3);
 		GameObject popup = W("popUpChonLv2", root, false);
 		sc.popUpChonLv = new GameObject[9];
-		for (int i = 0; i < 9; i++) sc.popUpChonLv[i] = i == 2 ? popup : W("popUpChonLv" + i, i == 0 || i == 5 ? popup : root, i != 0 && i != 5);
-		GameObject eng = W("popupLVENG0", root, false);
+		for (int i = 0; i < 9; i++) sc.popUpChonLv[i] = i == 2 ? popup : W("popUpChonLv" + i, popup, i != 0 && i != 5);
+		GameObject eng = Show(W("popupLVENG0", root, false));
 		sc.popupLVENG = new GameObject[6];
 		for (int i = 0; i < 6; i++) sc.popupLVENG[i] = i == 0 ? eng : W("popupLVENG" + i, i == 5 ? eng : root, i > 2);
+		Show(sc.popupLVENG[1]); Show(sc.popupLVENG[2]);
 		Add<AudioSource>(root);
 
 		Obj("Play", root);
-		Add<replayButton>(Obj("Replay", root));
+		Add<replayButton>(Obj("Replay", root)).gameObject.Buttons("OnPress");
 		Add<playButton>(Obj("PlayButton", root));
 		GameObject lang = W("LanguageSprite", root);
 		LanguageSprite ls = Add<LanguageSprite>(lang);
@@ -137,17 +159,18 @@ public static class Scenes
 		Add<wid>(frame);
 		GameObject volume = Obj("Volume", root);
 		Add<UISlider>(volume).value = 0.5f;
-		SliderController slider = Add<SliderController>(volume);
+		SliderController slider = Add<SliderController>(volume.Buttons("SliderValueChanged"));
 		slider.background = W("VolumeBackground", volume);
 		slider.background.GetComponent<UISprite>().SetDimensions(1200, 20);
 		slider.thumb = W("VolumeThumb", volume);
 
 		StartGame sg = Add<StartGame>(Obj("StartGame"));
 		sg.ngui = root; sg.SMSManager = smsManager;
-		Add<loginFBonStart>(FacebookManager()).ngui = root;
+		FacebookManager();
+		Add<loginFBonStart>(Obj("loginFBonStart").Buttons("setInit", "setInitShare", "autoShare", "push")).ngui = root;
 		Add<InitSignal>(Obj("OneSignal"));
 
-		Leaderboard board = Add<Leaderboard>(Obj("Leaderboard", root));
+		Leaderboard board = Add<Leaderboard>(Obj("Leaderboard", FacebookPanel()).Buttons("GetLeaderboard"));
 		board.leaderboardGrid = Add<UIGrid>(Obj("LeaderboardGrid", board.gameObject));
 		board.LeaderboardEntryPrefab = Prefab("LeaderboardEntry", go => {
 			Add<LeaderboardEntry>(go);
@@ -160,7 +183,7 @@ public static class Scenes
 	/// button handler, the phone's SMS billing, the store, the ads.</summary>
 	static void Common(bool level)
 	{
-		GameObject gc = Obj("GameController");
+		GameObject gc = Obj("GameController", null, -3, 1);
 		db = Add<SimpleSQLManager>(gc);
 		GameController game = Add<GameController>(gc);
 		game.db = db;
@@ -176,29 +199,31 @@ public static class Scenes
 		controls = Obj("Controls", ngui);
 		Add<TouchController>(controls);
 		player = MakePlayer(level);
-		LV1ButtonController lv = Add<LV1ButtonController>(ngui);
+		LV1ButtonController lv = Add<LV1ButtonController>(ngui.Buttons("SoundOnClick", "MuteOnClick", "clickMoreGames", "ShareFacebook",
+			"ClickShareFB", "clickFacebook", "FreeOnclick"));
 		Add<AudioSource>(ngui);
 		lv.Player = player;
 		lv.control = controls;
 		lv.free = Enumerable.Range(0, 4).Select(i => { GameObject go = Obj("free" + i, ngui); Add<ItemFree>(go); return go; }).ToArray();
 		lv.listButton = Ws("listButton", ngui, 3);
-		lv.getLevel2 = Obj("getLevel2"); Add<unlockLV>(lv.getLevel2);
-		lv.getLevel3 = Obj("getLevel3"); Add<unlockLV>(lv.getLevel3);
+		lv.getLevel2 = unlock2;
+		lv.getLevel3 = unlock3;
 		GameObject fbPanel = Obj("FacebookPanel", ngui);
 		lv.highscore = Ws("highscore", fbPanel, 11);
 		Add<UITexture>(lv.highscore[10]).enabled = false;
+		lv.highscore[10].GetComponent<UILabel>().enabled = false;
 		lv.highscore[0].GetComponent<UILabel>().enabled = false;
 		lv.highscore[1].GetComponent<UILabel>().enabled = false;
 		lv.ScreenButton = Ws("ScreenButton", controls, 16);
 		lv.chonLVbuttonSMSIAP = Ws("chonLVbuttonSMSIAP", ngui, 12);
 		lv.choilaiLVbuttonSMSIAP = Ws("choilaiLVbuttonSMSIAP", ngui, 6);
 		lv.LVSMSIAP = Ws("LVSMSIAP", ngui, 8);
-		lv.fiveStars = W("fiveStars", ngui, false);
+		lv.fiveStars = Show(W("fiveStars", ngui, false));
 		lv.fiveStarLabel = W("fiveStarLabel", lv.fiveStars);
 		W("Mute", ngui); W("OnSound", ngui);
 
 		smsManager = Obj("SMSManager");
-		SMSManager sms = Add<SMSManager>(smsManager);
+		SMSManager sms = Add<SMSManager>(smsManager.Buttons("thoatNotSend"));
 		sms.UIROOTStart = ngui; sms.player = player; sms.Countrycode = ""; sms.OperatorName = "";
 		sms.PopUpNotSendSMS = W("PopUpNotSendSMS", ngui, false);
 		lv.SMSManager = smsManager;
@@ -207,16 +232,19 @@ public static class Scenes
 		Add<StartAmob>(Obj("Admob"));
 	}
 
+	/// <summary>The Facebook panel's picture frame, which the menu's Facebook button shows and its close button hides.</summary>
+	static GameObject FacebookPanel() { return ngui.GetComponent<LV1ButtonController>().highscore[10]; }
+
 	static GameObject FacebookManager()
 	{
-		GameObject fb = Obj("fbManager");
+		GameObject fb = Obj("fbManager").Buttons("setInit");
 		Loginfacebook login = Add<Loginfacebook>(fb);
 		login.ngui = ngui;
 		login.Container_fb = W("Container_fb", ngui);
 		login.RefreshLb = W("RefreshLb", ngui, false);
-		login.profilepic = Add<UITexture>(Obj("ProfilePicture", ngui));
-		login.UserName = Add<UILabel>(Obj("UserName", ngui));
-		login.HighScore = Add<UILabel>(Obj("HighScore", ngui));
+		login.profilepic = Add<UITexture>(Obj("ProfilePicture", FacebookPanel()));
+		login.UserName = Add<UILabel>(Obj("UserName", FacebookPanel()));
+		login.HighScore = Add<UILabel>(Obj("HighScore", FacebookPanel()));
 		return fb;
 	}
 
@@ -259,6 +287,13 @@ public static class Scenes
 	static void Level(int n)
 	{
 		Common(true);
+		ngui.Buttons("BoQuaOnClick", "ThoatOnClick", "pause", "tatManHinhPause", "ChoiLaiOnClick", "ChoiLaiKhiPauseOnClick", "ChoiLaiKhiWinOnClick",
+			"ChoiLaiSMSOnClick", "clickYesChoiLaiSMS", "clickNoChoiLaiSMS", "setHoiMauSMSIsTrue", "setDefendIsTrue", "setInviIsTrue", "setDameIsTrue",
+			"hoimauSMSOnclick", "defendOnclick", "inviOnclick", "dameOnclick", "freeDame", "mauClickNoSMS", "defendClickNoSMS", "inviClickNoSMS",
+			"dameClickNoSMS", "clickNoAdmob", "clickButtonSMS", "clickButtonIAP", "clickButtonChoilaiSMS", "clickButtonChoilaiIAP", "ClickTabInviteSMS",
+			"ClickTabInviteIAP", "muaHoimau", "muaHoimauIAP", "muaInvi", "muaInviIAP", "muaDefend", "muaDefendIAP", "muaDame", "muaDameIAP", "muaChoiLai",
+			"muaChoiLaiIAP", "muaHoimauPOPUP", "muaHoimauPOPUPIAP", "Rate5Stars", "huyRate5stars");
+		player.Buttons("ClickHuyInvite").Fires("KeepRock", "Man", "Thumped1", "Thumped2", "Kicked1", "Kicked2", "kickedJump", "Standed", "Standed2");
 		GameController game = GameObject.Find("GameController").GetComponent<GameController>();
 		PlayerController pc = player.GetComponent<PlayerController>();
 		LV1ButtonController lv = ngui.GetComponent<LV1ButtonController>();
@@ -275,7 +310,7 @@ public static class Scenes
 		Healthbar health = Add<Healthbar>(Obj("Healthbar", hud));
 		health.staminaBar = health.backgroundBar = health.live = health.liveBG = new Texture2D(20, 20);
 		GameObject mute = W("mute", hud), play = W("playSound", hud);
-		Add<btMute>(mute); Add<btPlaySound>(play);
+		Add<btMute>(mute.Buttons("OnClick")); Add<btPlaySound>(play.Buttons("OnClick"));
 
 		pc.rock = Prefab("Rock", go => Rock(go));
 		pc.blood = BloodPrefab();
@@ -305,14 +340,15 @@ public static class Scenes
 		Add<TweenAlpha>(pc.goldEfect); Add<TweenScale>(pc.goldEfect);
 		pc.PopupAdmob = W("PopupAdmob", ngui, false);
 
-		help_manager help = Add<help_manager>(Obj("Help", ngui));
+		help_manager help = Add<help_manager>(Obj("Help", ngui).Buttons("next1", "next2", "thoat", "back2", "back3", "Hien", "NotHien"));
 		help.ngui = ngui; help.control = controls;
 		GameObject panel = W("huongdan0", ngui, false);
 		help.huongdan = new GameObject[10];
 		for (int i = 0; i < 10; i++) help.huongdan[i] = i == 0 ? panel : W("huongdan" + i, panel, i > 5 || i == 4);
+		for (int i = 0; i < 6; i++) Show(help.huongdan[i]);
 
 		GameObject fb = FacebookManager();
-		ShareAndInvite share = Add<ShareAndInvite>(fb);
+		ShareAndInvite share = Add<ShareAndInvite>(fb.Buttons("Onclick_sharegame", "Onclick_Invite", "Onclick_sharescore", "autoShare"));
 		share.fbManager = fb; share.ngui = ngui; share.player = player; share.control = controls;
 		share.soundManager = sound.GetComponent<Sounds>();
 
@@ -428,31 +464,35 @@ public static class Scenes
 		Ground("2", 80, 3, 10).GetComponent<BoxCollider2D>().isTrigger = true;
 		Ground("3", 100, 3, 10).GetComponent<BoxCollider2D>().isTrigger = true;
 		Add<groundTren>(Ground("groundTren", 20, 4, 6));
-		Add<check5stars>(Spot("RateTrigger", 30)).ngui = ngui;
+		Add<check5stars>(Spot("RateTrigger", 30).Buttons("huyPopup", "okPopup")).ngui = ngui;
 		check5stars rate = GameObject.Find("RateTrigger").GetComponent<check5stars>();
 		rate.player = player; rate.control = controls;
-		rate.popupshare = new[] { W("popupshare0", ngui, false), null };
+		rate.popupshare = new[] { Show(W("popupshare0", ngui, false)), null };
 		rate.popupshare[1] = W("popupshare1", rate.popupshare[0]);
 		Enemy<Zombie>("Zombie", 60, "zombie1").Tagged("zombie1");
 		Enemy<Zombie2>("Zombie2", 64, "zombie2").Tagged("zombie2");
 		Spot("pos4Zombie", 90);
 		Enemy<Ninja1Controller>("Ninja1", 70, "ninja1", (e, go) => {
+			go.Fires("Attack");
 			e.posAttack = go.transform;
 			e.knife = Projectile<KnifeController>("Knife", "knife");
 			Add<rot>(e.knife);
 		});
 		Enemy<Ninja2Controller>("Ninja2", 80, "ninja2", (e, go) => {
+			go.Fires("Attack", "Die");
 			e.posAttack = go.transform;
 			e.Arrow = Projectile<ArrowController>("Arrow", "arrow");
 		});
-		Enemy<EnemySword>("EnemySword", 100, "sword");
-		Enemy<BoxxingController>("Boxing", 120, "box");
-		Enemy<BoxingIdle>("BoxingIdle", 140, "boxxingIdle");
-		GameObject chong1 = Spot("Chong1", 150, 1, "chong1");
+		// the swordsman turns its box off while hit: a round body under it holds it on the ground
+		Box<CircleCollider2D>(Enemy<EnemySword>("EnemySword", 100, "sword").Fires("StartAttack", "Attacked", "Hitted"), 2, 2, false);
+		Enemy<BoxxingController>("Boxing", 120, "box").Fires("StartAttack", "Attacked", "Defend2", "Hitted");
+		Enemy<BoxingIdle>("BoxingIdle", 140, "boxxingIdle").Fires("StartAttack", "Attacked", "Defend2", "Hitted");
+		GameObject chong1 = Spot("Chong1", 150, 1, "chong1").Fires("Idle");
 		Add<Animator>(chong1); Add<Chong1Controller>(chong1);
-		GameObject chong3 = Spot("Chong3", 155, 1, "chong3");
+		GameObject chong3 = Spot("Chong3", 155, 1, "chong3").Fires("Idle");
 		Add<Animator>(chong3); Add<Chong3Controller>(chong3);
-		Enemy<Boss1>("Boss1", 215, "boss1At", (e, go) => e.gold100 = Prefab("Gold100", g => Pickup<gold100>(g, "gold100")));
+		Enemy<Boss1>("Boss1", 215, "boss1At", (e, go) => e.gold100 = Prefab("Gold100", g => Pickup<gold100>(g, "gold100")))
+			.Fires("StartAttack", "Attacked", "Hitted", "del");
 		GameObject lift = Obj("rockFlyDoc", null, 230, 2);
 		Body(lift, 5, 0); Box<BoxCollider2D>(lift, 4, 1, false);
 		Add<rockFlyDoc>(lift);
@@ -461,7 +501,7 @@ public static class Scenes
 
 	static void Level2()
 	{
-		GameObject fly = Obj("rockFly", null, 20, 2, "rockFlyNgang");
+		GameObject fly = Obj("rockFly", null, 20, 1.3f, "rockFlyNgang");
 		fly.layer = GroundLayer;
 		Body(fly, 5, 0); Box<BoxCollider2D>(fly, 4, 1, false);
 		Add<rockFly>(fly);
@@ -480,6 +520,7 @@ public static class Scenes
 		c5.goDan = c4.goDan; c5.pos2 = Obj("pos2", c5.gameObject).transform;
 		Spot("posBoss2", 200);
 		Enemy<BossHammer>("Boss_Hammmer", 215, "Hummer", (e, go) => {
+			go.Fires("StartAttack", "Hitted", "Die", "Scream");
 			e.posScream = go.transform;
 			e.Tooth = Projectile<ToothController>("Tooth", "tooth");
 		});
@@ -491,13 +532,13 @@ public static class Scenes
 		player.GetComponent<PlayerController>().delGroundLevel3 = 1;
 		GameObject bg3 = Obj("bg3"); bg3.SetActive(false);
 		Add<Backgroundlv3>(Obj("Backgroundlv3")).bg3 = bg3;
-		Enemy<Ninja3>("Ninja3", 120, "ninja3");
+		Box<CircleCollider2D>(Enemy<Ninja3>("Ninja3", 120, "ninja3").Fires("StartAttack", "Attacked", "Hitted", "Die", "Del"), 2, 2, false);
 		Enemy<zombie3>("zombie3", 100, "zombie3").Tagged("zombie3");
 		Spot("posChong", 190);
-		GameObject chong2 = Spot("Chong2", 195, 1, "chong2");
+		GameObject chong2 = Spot("Chong2", 195, 1, "chong2").Fires("Idle2", "Attack");
 		Add<Animator>(chong2); Add<Chong2Controller>(chong2);
 		Obj("pos3Bos", null, 215, 1);
-		GameObject boss = Obj("TrumCuoi", null, 220, 2);
+		GameObject boss = Obj("TrumCuoi", null, 220, 2).Fires("indan1", "shootSk2", "shootSk3", "shootSk4");
 		Add<Animator>(boss); Box<BoxCollider2D>(boss, 2, 3, true);
 		Trum t = Add<Trum>(boss);
 		t.blood = BloodPrefab().GetComponent<Blood>();
@@ -513,6 +554,12 @@ public static class Scenes
 	}
 
 	static GameObject Tagged(this GameObject go, string tag) { go.tag = tag; return go; }
+
+	static Wiring Wire(GameObject go) { return go.GetComponent<Wiring>() ?? Add<Wiring>(go); }
+	/// <summary>Buttons that call these handlers on the object.</summary>
+	static GameObject Buttons(this GameObject go, params string[] handlers) { Wire(go).Buttons.AddRange(handlers); return go; }
+	/// <summary>The animation events that the object's animations fire.</summary>
+	static GameObject Fires(this GameObject go, params string[] events) { Wire(go).Events.AddRange(events); return go; }
 
 	static void Enemy1(GameObject go, string tag)
 	{

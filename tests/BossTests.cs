@@ -11,12 +11,12 @@ public class BossTests : GameTest
 	{
 		ToLevel(2);
 		GameObject rock = Find("rockFly");
-		Player.transform.position = rock.transform.position + new Vector3(0, 1.6f, 0);
-		Do("wait 0.2");
+		Near("rockFly", -1.5f);
+		Do("meet rockFly rockWall", "wait 0.2", "key Jump", "wait 1");
 		Assert.Equal(rock.transform, Player.transform.parent);
 		float x = Player.transform.position.x;
-		Do("wait 0.5");
-		Assert.True(Player.transform.position.x > x + 3);
+		Do("wait 1");
+		Assert.True(Player.transform.position.x < x - 3);
 		Input.Set("RightArrow", true);
 		Do("wait 0.1");
 		Assert.Null(Player.transform.parent);
@@ -109,6 +109,8 @@ public class BossTests : GameTest
 		Assert.Equal(220, Find("Main Camera").transform.position.x, 1);
 		Animator trum = Get<Animator>("TrumCuoi");
 		Assert.True(trum.GetBool("s1"));
+		Do("key Attack", "meet TrumCuoi", "event player Thumped1");
+		Assert.Equal(1500, Get<Trum>("TrumCuoi").getHp());
 		Do("event TrumCuoi indan1");
 		Get<Zombie>("Zombie(Clone)").setHp(0);
 		Get<Zombie2>("Zombie2(Clone)").setHp(0);
@@ -139,6 +141,8 @@ public class BossTests : GameTest
 		Assert.True(Get<Animator>("Ninja3").GetBool("Attack"));
 		Do("event Ninja3 StartAttack", "meet Ninja3");
 		Assert.Equal(270, Player.getHp());
+		Do("key Attack", "meet Ninja3", "wait 1");
+		Assert.Equal(1, Find("Ninja3").transform.position.y, 1);
 		Near("Chong2");
 		Do("meet posChong");
 		Assert.False(Get<BoxCollider2D>("Chong2").isTrigger);

@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable
 		Phone.OperatorName = Phone.CountryIso = "";
 		Phone.SentSMS.Clear();
 		FB.Reset();
+		GameSparks.Core.GameSparksServer.FilePath = Path.Combine(dir, "gamesparks.txt");
 		GameSparks.Core.GameSparksServer.Reset();
 		Application.OpenedURLs.Clear();
 		Application.platform = RuntimePlatform.LinuxPlayer;

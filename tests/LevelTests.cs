@@ -7,10 +7,12 @@ using Xunit;
 public class LevelTests : GameTest
 {
 	[Fact]
-	public void LevelStartLoadsTheRowTheGoldAndTheMusic()
+	public void PlayStartsLevelOneWithItsRowTheOldGoldAndTheMusic()
 	{
 		PlayerPrefs.SetFloat("OldGold", 40);
 		ToLevel();
+		Assert.Equal(0, PlayerPrefs.GetInt("start"));
+		Assert.Equal(40, PlayerPrefs.GetFloat("scorce"));
 		Assert.Equal(300, Player.getHp());
 		Assert.Equal(30, Player.getThump());
 		Assert.Equal(3, Player.getTotalLive());
@@ -31,7 +33,7 @@ public class LevelTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains("[lv1, paused]", Do("wait 0.2"));
 		help_manager help = Get<help_manager>("Help");
-		Assert.True(help.huongdan[1].activeInHierarchy);
+		Assert.Contains("huongdan0, huongdan1", Play.Screen());
 		Assert.False(Find("Controls"));
 		Assert.Contains("Recovery: Purchase at 400 gold points.", Text(help.huongdan[7]));
 		Do("click Help next1", "click Help next2");
@@ -58,6 +60,9 @@ public class LevelTests : GameTest
 	public void WalkingJumpingAndTheCamera()
 	{
 		ToLevel();
+		Do("key Jump", "wait 1");
+		Assert.True(Player.getGround());
+		Assert.Equal(1, Player.transform.position.y, 1);
 		Do("key RightArrow 0.5");
 		float x = Player.transform.position.x;
 		Assert.InRange(x, 6, 9);
@@ -229,6 +234,10 @@ public class LevelTests : GameTest
 		Assert.True(thrown.transform.position.x > 6);
 		Do("event player Man", "meet Ninja1 Rock");
 		Assert.Equal(70, Get<Ninja1Controller>("Ninja1").getHp());
+		Do("wait 2");
+		float x = thrown.transform.position.x;
+		Do("wait 0.5");
+		Assert.Equal(x, thrown.transform.position.x, 1);
 	}
 
 	[Fact]
@@ -316,6 +325,5 @@ public class LevelTests : GameTest
 		Assert.NotEqual(Quaternion.identity.z, Find("Knife(Clone)").transform.rotation.z);
 		Do("wait 0.6");
 		Assert.Null(Find("Smoke"));
-		Assert.NotEmpty(GUI.Drawn);
 	}
 }

@@ -74,19 +74,6 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void PlayStartsLevelOneWithTheOldGold()
-	{
-		PlayerPrefs.SetFloat("OldGold", 120);
-		PlayerPrefs.SetInt("Help", 1);
-		ToMenu();
-		string screen = Do("click UIRoot PlayOnClick");
-		Assert.StartsWith("[lv1]", screen);
-		Assert.Contains("LabelGold: 120", screen);
-		Assert.Equal(0, PlayerPrefs.GetInt("start"));
-		Assert.Equal(120, PlayerPrefs.GetFloat("scorce"));
-	}
-
-	[Fact]
 	public void ContinueOpensTheSavedLevelWithoutGold()
 	{
 		PlayerPrefs.SetInt("level", 2);
@@ -124,6 +111,7 @@ public class MenuTests : GameTest
 		Assert.True(Menu.popUpChonLv[2].activeSelf);
 		Do("click UIRoot noChonLV");
 		Assert.False(Menu.popUpChonLv[2].activeSelf);
+		Assert.DoesNotContain("popUpChonLv", Play.Screen());
 		PlayerPrefs.SetInt("CountSMS", 10);
 		Do("click UIRoot chonLV3");
 		Assert.Equal(" Hôm nay bạn đã nhắn đủ 10 tin. Ấn Đồng Ý để được mở khóa màn này miễn phí.", Text(Menu.popUpChonLv[0]));
@@ -133,20 +121,31 @@ public class MenuTests : GameTest
 	public void LockedLevelOutsideVietnamOffersTheStoreOnly()
 	{
 		ToMenu();
-		Do("click UIRoot chonLV3");
-		Assert.True(Menu.popupLVENG[0].activeSelf && Menu.popupLVENG[2].activeSelf);
+		Assert.Contains("popupLVENG2", Do("click UIRoot chonLV3"));
 		Assert.Equal(" Do you want to play this level now? Buy it: 0.99USD", Text(Menu.popupLVENG[5]));
 		Do("click UIRoot huyIAP2");
 		Assert.False(Menu.popupLVENG[0].activeSelf);
 	}
 
 	[Fact]
-	public void UnlockedLevelOpensAtOnce()
+	public void LevelLeftByRestartOpensAtOnceFromTheMenu()
 	{
-		ToMenu();
-		Ui.getLevel2.GetComponent<unlockLV>().getLV2 = true;
+		ToLevel(2);
+		Assert.StartsWith("[startGame]", Do("click UIRoot ChoiLaiKhiPauseOnClick"));
 		Assert.StartsWith("[lv2]", Do("click UIRoot chonLV2"));
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
+	}
+
+	[Fact]
+	public void TypedLinesReachOnlyWiredButtonsAndEvents()
+	{
+		ToMenu();
+		Do("click UIRoot chonLV3", "click UIRoot yesChonLV3");
+		foreach (string line in new[] { "click UIRoot YesChonLV3Success", "click SMSManager setSMS", "click UIRoot updateData", "event player choiLai", "click player ClickHuyInvite" })
+			Assert.Throws<ArgumentException>(() => Do(line));
+		Assert.Equal("no ad is on the screen", Do("ad"));
+		Assert.StartsWith("[startGame]", Do("wait 1"));
+		Assert.Equal(0, PlayerPrefs.GetInt("CountSMS"));
 	}
 
 	[Fact]

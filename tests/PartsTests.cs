@@ -96,6 +96,8 @@ public class PartsTests : GameTest
 		Near("EnemySword", -1.5f);
 		Do("wait 0.5", "event EnemySword StartAttack", "meet EnemySword");
 		Assert.Equal(265, Player.getHp());
+		Do("key Attack", "meet EnemySword", "wait 1");
+		Assert.Equal(1, Find("EnemySword").transform.position.y, 1);
 		Do("meet checkpointBoss", "meet wallDiePlayer", "wait 2.6");
 		Assert.Equal(205, Player.transform.position.x, 1);
 	}

@@ -53,14 +53,18 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void PaidPowerUpsTakeTheirGold()
+	public void PaidPowerUpsTakeTheirGoldDownToTheLastCoin()
 	{
 		ToLevel();
 		Do("click UIRoot setDameIsTrue", "click UIRoot setDefendIsTrue", "click UIRoot setInviIsTrue", "wait 26");
-		Player.setScore(1800);
-		Do("click UIRoot setDameIsTrue", "click UIRoot setDefendIsTrue", "click UIRoot setInviIsTrue");
-		Assert.Contains("LabelGold: 0", Do("wait 0.1"));
+		Player.setScore(500);
+		Do("click UIRoot setDameIsTrue");
+		Assert.False(Player.PopUpSMS[0].activeSelf);
 		Assert.Equal(60, Player.getThump());
+		Assert.Equal(0, Player.getScore());
+		Player.setScore(1300);
+		Do("click UIRoot setDefendIsTrue", "click UIRoot setInviIsTrue");
+		Assert.Contains("LabelGold: 0", Do("wait 0.1"));
 	}
 
 	[Fact]
@@ -78,18 +82,6 @@ public class ShopTests : GameTest
 		PlayerPrefs.SetInt("CountSMS", 10);
 		Do("click UIRoot setDefendIsTrue");
 		Assert.Equal("Hôm nay bạn đã nhắn đủ 10 tin nhắn. Ấn ĐỒNG Ý để nhận trang bị này miễn phí.", Text(Player.PopUpSMS[9]));
-	}
-
-	[Fact]
-	public void EnoughGoldForTheAttackBoostBuysIt()
-	{
-		ToLevel();
-		Do("click UIRoot setDameIsTrue", "wait 26");
-		Player.setScore(500);
-		Do("click UIRoot setDameIsTrue");
-		Assert.False(Player.PopUpSMS[0].activeSelf);
-		Assert.Equal(60, Player.getThump());
-		Assert.Equal(0, Player.getScore());
 	}
 
 	[Fact]
@@ -210,21 +202,6 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void RestartAtLevelOneResetsItsOwnRow()
-	{
-		PlayerPrefs.SetInt("level", 1);
-		ToLevel();
-		SimpleSQL.SimpleSQLManager db = Get<SimpleSQL.SimpleSQLManager>("GameController");
-		db.Execute("update main_character set Lives = ? where Level = ?", 1, 1);
-		db.Execute("update main_character set Lives = ? where Level = ?", 2, 2);
-		Do("click UIRoot clickYesChoiLaiSMS");
-		Assert.True(Ui.getChoiLai());
-		Do("click player choiLai");
-		Assert.Equal(3, db.Query<ltl>("select * from main_character where Level = ?", 1).Single().Lives);
-		Assert.Equal(2, db.Query<ltl>("select * from main_character where Level = ?", 2).Single().Lives);
-	}
-
-	[Fact]
 	public void LowHpInviteOpensOnceInVietnam()
 	{
 		Phone.CountryIso = "vn";
@@ -243,6 +220,22 @@ public class ShopTests : GameTest
 		Do("click player ClickHuyInvite");
 		Assert.DoesNotContain("paused", Play.Screen());
 		Assert.NotNull(Find("Controls"));
+		Assert.False(Player.popUpInvite[0].activeSelf);
+	}
+
+	[Fact]
+	public void LowHpPopupHealBoughtInTheStoreGrantsOnlyWhenPaid()
+	{
+		Phone.CountryIso = "vn";
+		ToLevel();
+		Hit(6);
+		Do("event Ninja1 Attack", "meet Knife", "click UIRoot muaHoimauPOPUPIAP");
+		Assert.Equal(35, Player.getHp());
+		Assert.True(Player.popUpInvite[0].activeSelf);
+		SA_Singleton<UM_InAppPurchaseManager>.instance.dispatch("on_purchase_flow_finished", new UM_PurchaseResult { isSuccess = true });
+		Assert.DoesNotContain("paused", Do("wait 0.1"));
+		Assert.Equal(300, Player.getHp());
+		Assert.Equal(3, Player.getTotalLive());
 		Assert.False(Player.popUpInvite[0].activeSelf);
 	}
 

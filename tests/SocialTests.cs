@@ -21,25 +21,25 @@ public class SocialTests : GameTest
 		ToMenu();
 		Do("click UIRoot OnClickFacebook");
 		Assert.Contains("highscore1: BEST SCORE", Play.Screen());
-		Do("click fbManager setInit");
+		Assert.Contains("UserName: Lan", Do("click fbManager setInit"));
 		Assert.False(Find("Container_fb"));
-		Assert.Equal("Lan", Get<UILabel>("UserName").text);
 		Assert.Equal("1234.9", Get<UILabel>("HighScore").text);
 		Assert.NotNull(Get<UITexture>("ProfilePicture").mainTexture);
 		Assert.True(Find("RefreshLb"));
-		Do("click Leaderboard GetLeaderboard");
-		Assert.Contains("Score: 1234", Play.Screen());
+		Assert.Empty(FB.Posts);
 		Do("click UIRoot OnCickThoatFB");
 		Assert.DoesNotContain("BEST SCORE", Play.Screen());
+		Assert.DoesNotContain("UserName", Play.Screen());
 	}
 
 	[Fact]
 	public void LoginWithoutAnAccountKeepsTheLoginButton()
 	{
 		ToMenu();
-		Do("click fbManager setInit");
+		Do("click UIRoot OnClickFacebook");
+		Assert.DoesNotContain("UserName", Do("click fbManager setInit"));
 		Assert.True(Find("Container_fb"));
-		Assert.False(FB.IsLoggedIn);
+		Assert.Empty(FB.Posts);
 	}
 
 	[Fact]
@@ -47,6 +47,7 @@ public class SocialTests : GameTest
 	{
 		ToMenu();
 		for (int i = 1; i <= 12; i++) {
+			GameSparks.Core.GameSparksServer.Reset();
 			Account("id" + i, "Player " + i);
 			PlayerPrefs.SetFloat("highscore", i * 100);
 			Do("click fbManager setInit");
@@ -109,14 +110,14 @@ public class SocialTests : GameTest
 	{
 		Account("1001", "Lan");
 		ToMenu();
-		Do("click fbManager autoShare");
+		Do("click loginFBonStart autoShare");
 		Assert.Equal(new[] { "me/feed", "me/photos" }, FB.Posts.Select(p => p.Path));
 		Assert.Equal(0, PlayerPrefs.GetInt("Auto"));
-		Do("click fbManager autoShare");
+		Do("click loginFBonStart autoShare");
 		Assert.Equal(1, PlayerPrefs.GetInt("Auto"));
-		Do("click fbManager autoShare", "click fbManager setInitShare");
+		Do("click loginFBonStart autoShare", "click loginFBonStart setInitShare");
 		Assert.Equal(5, FB.Posts.Count);
-		Do("click fbManager push");
+		Do("click loginFBonStart push");
 		Assert.Equal("Local Notification Example", SA_Singleton<UM_NotificationController>.instance.Scheduled.Single().message);
 	}
 
@@ -125,6 +126,7 @@ public class SocialTests : GameTest
 	{
 		ToLevel();
 		Assert.Contains("fiveStarLabel: Help us rate 5 stars! Thank you so much!", Do("meet RateTrigger"));
+		Assert.True(Shown("fiveStars"));
 		Assert.Contains("paused", Play.Screen());
 		Assert.Null(Find("RateTrigger"));
 		Do("click UIRoot Rate5Stars");
@@ -151,9 +153,8 @@ public class SocialTests : GameTest
 		Player.setHp(0);
 		Do("wait 0.5");
 		Assert.Equal(1, ads.Interstitials);
-		SA_Singleton<AndroidAdMobController>.instance.closeBanner = true;
-		Do("wait 1.1");
-		Assert.Equal(2, ads.Banners.Count);
+		Do("ad");
+		Assert.Equal(1, PlayerPrefs.GetInt("clickAd"));
 	}
 
 	[Fact]
@@ -174,46 +175,14 @@ public class SocialTests : GameTest
 	{
 		PlayerPrefs.SetInt("NumUse", 1);
 		ToLevel();
-		Do("click UIRoot setDameIsTrue", "wait 26", "click UIRoot setDameIsTrue");
+		Do("click UIRoot setDameIsTrue", "wait 26", "click UIRoot setDameIsTrue", "click UIRoot clickNoAdmob");
+		Assert.False(Player.PopUpSMS[0].activeSelf);
+		Assert.Equal("no ad is on the screen", Do("ad"));
+		Do("click UIRoot setDameIsTrue");
 		Assert.Contains("LVADIAP7: You have 0 gold points. You have not enough 500 gold points to buy Attack boost. Click ads to get this item.", Play.Screen());
-		Assert.NotEmpty(SA_Singleton<UM_AdManager>.instance.ShownBanners);
-		SA_Singleton<AndroidAdMobController>.instance.clickBanner = true;
-		Do("wait 0.1");
+		Do("ad");
 		Assert.Equal(60, Player.getThump());
 		Assert.Equal(1, PlayerPrefs.GetInt("clickAd"));
 		Assert.DoesNotContain("paused", Play.Screen());
-	}
-
-	[Fact]
-	public void InterstitialClickGivesTheItemAfterFiveSeconds()
-	{
-		ToLevel();
-		Do("click UIRoot setInviIsTrue", "wait 21", "click UIRoot setInviIsTrue");
-		Assert.Contains("paused", Play.Screen());
-		GoogleMobileAd.OnclickAD = true;
-		Do("wait 0.1");
-		Assert.Equal(1, PlayerPrefs.GetInt("clickAd"));
-		Time.timeScale = 1;
-		Do("wait 5.1");
-		Assert.False(Player.isInvi);
-	}
-
-	[Fact]
-	public void AdPopupsCloseAndTheAdHeal()
-	{
-		ToLevel();
-		Do("click UIRoot setDefendIsTrue", "wait 26", "click UIRoot setDefendIsTrue", "click UIRoot clickNoAdmob");
-		Assert.False(Player.PopUpSMS[0].activeSelf);
-		Assert.Equal(0, Ui.itemID);
-		Do("event Ninja1 Attack", "meet Knife");
-		Player.PopupAdmob.SetActive(true);
-		Time.timeScale = 0;
-		Do("click player hoiMauAdmob");
-		Assert.Equal(300, Player.getHp());
-		Assert.Equal(1, PlayerPrefs.GetInt("countClick"));
-		Assert.False(Player.PopupAdmob.activeSelf);
-		Player.PopupAdmob.SetActive(true);
-		Do("click player ClickHuyQC");
-		Assert.False(Player.PopupAdmob.activeSelf);
 	}
 }

@@ -60,10 +60,10 @@ public class SA_Singleton<T> : EventDispatcher where T : MonoBehaviour, new()
 public class UM_AdManager : SA_Singleton<UM_AdManager>
 {
 	public int Interstitials;
-	public bool InterstitialShown;
-	// Banner id -> where it sits; ShownBanners holds the ids on screen.
+	bool interstitialShown;
+	// Banner id -> where it sits; shownBanners holds the ids on screen.
 	public readonly Dictionary<int, TextAnchor> Banners = new Dictionary<int, TextAnchor>();
-	public readonly HashSet<int> ShownBanners = new HashSet<int>();
+	readonly HashSet<int> shownBanners = new HashSet<int>();
 	int lastId;
 
 	public void Init()
@@ -85,29 +85,29 @@ public class UM_AdManager : SA_Singleton<UM_AdManager>
 	public void ShowBanner(int id)
 	{
 		if (Banners.ContainsKey(id)) {
-			ShownBanners.Add(id);
+			shownBanners.Add(id);
 		}
 	}
 
 	public void HideBanner(int id)
 	{
-		ShownBanners.Remove(id);
+		shownBanners.Remove(id);
 	}
 
 	public void StartInterstitialAd()
 	{
 		Interstitials++;
-		InterstitialShown = true;
+		interstitialShown = true;
 	}
 
 	/// <summary>Host side: the player clicks the ad on the screen, the interstitial over all else or a shown banner, and
 	/// the plug-in reports it; false when no ad is shown.</summary>
 	public bool Click()
 	{
-		if (InterstitialShown) {
-			InterstitialShown = false;
+		if (interstitialShown) {
+			interstitialShown = false;
 			GoogleMobileAd.OnclickAD = true;
-		} else if (ShownBanners.Count > 0) {
+		} else if (shownBanners.Count > 0) {
 			SA_Singleton<AndroidAdMobController>.instance.clickBanner = true;
 		} else {
 			return false;

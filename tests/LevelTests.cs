@@ -162,7 +162,7 @@ public class LevelTests : GameTest
 		Do("event Ninja1 Attack", "meet Knife");
 		Assert.Equal(275, Player.getHp());
 		Assert.Contains("Progress Bar: 0.75", Play.Screen());
-		Player.defendIndex = 20;
+		Do("click UIRoot setDefendIsTrue");
 		Do("event Ninja1 Attack", "meet Knife");
 		Assert.Equal(270, Player.getHp());
 	}

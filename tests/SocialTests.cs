@@ -158,12 +158,14 @@ public class SocialTests : GameTest
 	}
 
 	[Fact]
-	public void NoInterstitialOnceAdsAreRemoved()
+	public void NoInterstitialOnceTwoSmsArePaid()
 	{
 		PlayerPrefs.SetInt("NumUse", 1);
-		PlayerPrefs.SetInt("FirstTimeToday", DateTime.Now.DayOfYear);
-		PlayerPrefs.SetInt("CountSMS", 2);
 		ToLevel();
+		for (int i = 0; i < 2; i++) {
+			Do("click UIRoot ChoiLaiSMSOnClick", "click UIRoot muaChoiLai");
+			new AndroidSMSListener().onNotifySendSMS(true);
+		}
 		Player.setHp(0);
 		Do("wait 0.5");
 		Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));

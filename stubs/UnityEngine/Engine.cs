@@ -42,9 +42,9 @@ namespace UnityEngine
 		class Invocation { public MonoBehaviour owner; public string method; public float at, rate; }
 
 		/// <summary>Length of one frame in seconds, before Time.timeScale.</summary>
-		public static float FrameLength = 0.02f;
+		internal const float FrameLength = 0.02f;
 		/// <summary>True while objects made are prefabs: kept out of the scene until copied.</summary>
-		public static bool MakingPrefab;
+		internal static bool MakingPrefab;
 		public static string SceneName { get; private set; }
 		public static bool QuitCalled { get; private set; }
 

@@ -140,7 +140,7 @@ public static class Scenes
 		Add<AudioSource>(root);
 
 		Obj("Play", root);
-		Add<replayButton>(Obj("Replay", root)).gameObject.Buttons("OnPress");
+		Add<replayButton>(Obj("Replay", root).Buttons("OnPress"));
 		Add<playButton>(Obj("PlayButton", root));
 		GameObject lang = W("LanguageSprite", root);
 		LanguageSprite ls = Add<LanguageSprite>(lang);
@@ -183,6 +183,7 @@ public static class Scenes
 	/// button handler, the phone's SMS billing, the store, the ads.</summary>
 	static void Common(bool level)
 	{
+		// its box (solid until the player reaches a "checkpoint") stands behind the player's start
 		GameObject gc = Obj("GameController", null, -3, 1);
 		db = Add<SimpleSQLManager>(gc);
 		GameController game = Add<GameController>(gc);

@@ -19,6 +19,9 @@ public static class Play
   ad                           click the ad on the screen
   quit                         quit the game";
 
+	/// <summary>The lines the start knows, with the words each needs, its own name included.</summary>
+	static readonly Dictionary<string, int> Words = new Dictionary<string, int> { { "wait", 2 }, { "key", 2 }, { "click", 3 }, { "event", 3 }, { "meet", 2 }, { "ad", 1 }, { "quit", 1 } };
+
 	/// <summary>Loads the first scene, as the engine does when the game starts.</summary>
 	public static void Begin()
 	{
@@ -33,6 +36,10 @@ public static class Play
 	{
 		string[] w = Regex.Matches(line, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
 		if (w.Length == 0) return Screen();
+		int number = w[0] == "wait" ? 1 : w[0] == "key" ? 2 : 0;
+		if (!Words.TryGetValue(w[0], out int needs) || w.Length < needs || number > 0 && w.Length > number
+			&& !float.TryParse(w[number], NumberStyles.Float, CultureInfo.InvariantCulture, out _))
+			return "unknown line: " + line + "\n" + Help;
 		string scene = EngineHost.SceneName;
 		switch (w[0]) {
 		case "wait": EngineHost.Wait(Seconds(w, 1)); break;
@@ -51,7 +58,6 @@ public static class Play
 			break;
 		case "meet": Meet(Find(w[1]), Find(w.Length > 2 ? w[2] : "player")); EngineHost.Step(); break;
 		case "quit": Application.Quit(); break;
-		default: return "unknown line: " + line + "\n" + Help;
 		}
 		if (scene != EngineHost.SceneName) EngineHost.Step();
 		return Screen();

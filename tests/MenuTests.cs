@@ -144,6 +144,8 @@ public class MenuTests : GameTest
 		foreach (string line in new[] { "click UIRoot YesChonLV3Success", "click SMSManager setSMS", "click UIRoot updateData", "event player choiLai", "click player ClickHuyInvite" })
 			Assert.Throws<ArgumentException>(() => Do(line));
 		Assert.Equal("no ad is on the screen", Do("ad"));
+		Assert.StartsWith("unknown line: click UIRoot\n", Do("click UIRoot"));
+		Assert.StartsWith("unknown line: key Space x\n", Do("key Space x"));
 		Assert.StartsWith("[startGame]", Do("wait 1"));
 		Assert.Equal(0, PlayerPrefs.GetInt("CountSMS"));
 	}

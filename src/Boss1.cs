@@ -106,7 +106,7 @@ public class Boss1 : MonoBehaviour {
             Instantiate(blood, transform.position, blood.transform.rotation);
 
             if (GameObject.FindGameObjectWithTag("rock")) {
-                rc = GameObject.FindGameObjectWithTag("rock").GetComponent<RockController>();
+                rc = col.gameObject.GetComponent<RockController>();
             }
             setHp(getHp() - rc.getDmg());
            

@@ -98,7 +98,7 @@ public class BossHammer : MonoBehaviour {
        if(col.gameObject.name == "vong1" && numcollision) {
             Instantiate(blood, transform.position, blood.transform.rotation);
             if (GameObject.FindGameObjectWithTag("rock")) {
-                rc = GameObject.FindGameObjectWithTag("rock").GetComponent<RockController>();
+                rc = col.gameObject.GetComponent<RockController>();
             }
             enableState("Hit");
            

@@ -20,6 +20,7 @@ public class BoxingIdle : MonoBehaviour {
     bool df2;
     GameObject[] childsG;
     bool enable;
+    IEnumerator delay;
     BoxCollider2D bx;
     public Transform groundCheck;
     bool grounded = true;
@@ -70,11 +71,15 @@ public class BoxingIdle : MonoBehaviour {
                 if (grounded)
                     Move();
                 enable = false;
+                if (delay != null)
+                    StopCoroutine(delay);
+                delay = null;
             }
             if (d <= 4 && d > 1.6f) {
                 if (!enable && !df2) {
                     Defend();
-                    StartCoroutine(delayDef());
+                    if (delay == null)
+                        StartCoroutine(delay = delayDef());
                 } else {
                     if (enable)
                         if (grounded)
@@ -104,7 +109,7 @@ public class BoxingIdle : MonoBehaviour {
         if (col.gameObject.tag == "rock") {
             Instantiate(blood, transform.position, blood.transform.rotation);
             if (GameObject.FindGameObjectWithTag("rock")) {
-                rc = GameObject.FindGameObjectWithTag("rock").GetComponent<RockController>();
+                rc = col.gameObject.GetComponent<RockController>();
             }
             if (hp > 0) {
                 enableState("hit");
@@ -122,7 +127,7 @@ public class BoxingIdle : MonoBehaviour {
 
     void Move() {
         df2 = false;
-        enableState("Idle");
+        enableState("idle");
         childsG[0].GetComponent<EdgeCollider2D>().enabled = false;
         if (transform.position.x >= pc.transform.position.x && !facingLeft) {
             Flip();

@@ -24,6 +24,7 @@ public class BoxxingController : MonoBehaviour {
 	GameObject[] childsG;
 	bool grounded = true;
 	bool enable;
+	IEnumerator delay;
 	public Transform groundCheck;
 	float radius = 2f;
 	public LayerMask whatIsLayOut;
@@ -95,6 +96,11 @@ public class BoxxingController : MonoBehaviour {
 					Move();
 				}
 				enable=false;
+				if (delay != null)
+				{
+					StopCoroutine(delay);
+				}
+				delay = null;
 			}
 			if (dis <= 4 && dis > 1.6)
 			{
@@ -102,7 +108,10 @@ public class BoxxingController : MonoBehaviour {
 				if (!enable && !df2) 
 				{
 					Defend();
-					StartCoroutine(delayDef());
+					if (delay == null)
+					{
+						StartCoroutine(delay = delayDef());
+					}
 					
 				}
 				else if(enable && grounded)
@@ -146,7 +155,7 @@ public class BoxxingController : MonoBehaviour {
 			Instantiate(blood,transform.position,blood.transform.rotation);
 			if (GameObject.FindGameObjectWithTag("rock")) 
 			{
-				rc = GameObject.FindGameObjectWithTag("rock").GetComponent<RockController>();
+				rc = col.gameObject.GetComponent<RockController>();
 			}
 			if(hp>0)
 			{

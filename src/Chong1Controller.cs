@@ -26,8 +26,8 @@ public class Chong1Controller : MonoBehaviour
 	
 	void Idle ()
 	{
-			anima.SetBool ("Attack", true);
-			anima.SetBool ("Idle", false);
+			anima.SetBool ("Attack", false);
+			anima.SetBool ("Idle", true);
 	
 	}
 	

@@ -125,7 +125,7 @@ public class EnemySword : MonoBehaviour {
 
 				if (GameObject.FindGameObjectWithTag("rock")) 
 				{
-					rc = GameObject.FindGameObjectWithTag("rock").GetComponent<RockController>();
+					rc = col.gameObject.GetComponent<RockController>();
 				
 				}
 				setHp(getHp() - rc.getDmg());

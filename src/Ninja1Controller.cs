@@ -16,7 +16,7 @@ public class Ninja1Controller : MonoBehaviour {
 	PlayerController pc;
 	
 	public bool facingLeft = true;
-	string[] state = {"Idle","Attack","Die"};
+	string[] state = {"Idle","Attack","Die","hit"};
 	
 	void Start () 
 	{
@@ -68,7 +68,7 @@ public class Ninja1Controller : MonoBehaviour {
 	
 	void OnTriggerEnter2D (Collider2D col) 
 	{
-		if (col.gameObject.tag == "kick") 
+		if (col.gameObject.tag == "kick" && getHp() > 0) 
 		{
 			
 			enableState("hit");
@@ -76,7 +76,7 @@ public class Ninja1Controller : MonoBehaviour {
 			
 			Instantiate(blood,transform.position,blood.transform.rotation);
 		}
-		if (col.gameObject.tag == "thump") 
+		if (col.gameObject.tag == "thump" && getHp() > 0) 
 		{
 			
 			Instantiate(blood,transform.position,blood.transform.rotation);
@@ -85,7 +85,7 @@ public class Ninja1Controller : MonoBehaviour {
 
 			setHp(getHp() - pc.getThump());
 		}
-		if (col.gameObject.tag == "rock")
+		if (col.gameObject.tag == "rock" && getHp() > 0)
 		{
 			
 			Instantiate(blood,transform.position,blood.transform.rotation);

@@ -23,7 +23,7 @@ public class Ninja2Controller : MonoBehaviour {
 	bool died;
 	
 	public bool facingLeft = true;
-	string[] state = {"Idle","Attack","Die"};
+	string[] state = {"Idle","Attack","Die","hit"};
 	
 	void Start () 
 	{
@@ -91,7 +91,7 @@ public class Ninja2Controller : MonoBehaviour {
 			Instantiate(blood,transform.position,blood.transform.rotation);
 			if (GameObject.FindGameObjectWithTag("rock")) 
 			{
-				rc = GameObject.FindGameObjectWithTag("rock").GetComponent<RockController>();
+				rc = col.gameObject.GetComponent<RockController>();
 				
 			}
 			enableState("hit");

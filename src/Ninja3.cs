@@ -112,7 +112,7 @@ public class Ninja3 : MonoBehaviour
 			Instantiate (blood, transform.position, blood.transform.rotation);
 			wasHit = true;
 			if (GameObject.FindGameObjectWithTag ("rock") != null) {
-				rc= GameObject.FindGameObjectWithTag("rock").GetComponent <RockController>();
+				rc= col.gameObject.GetComponent <RockController>();
 			}
 			setHp (getHp() - rc.getDmg());
 		}
@@ -194,7 +194,7 @@ public class Ninja3 : MonoBehaviour
 	void Hitted ()
 	{
 		StartCoroutine (delayHit ());
-		enableState ("idle");
+		enableState ("Idle");
 		childsG [0].GetComponent <EdgeCollider2D> ().enabled = false;
 	}
 

@@ -70,6 +70,9 @@ public class PartsTests : GameTest
 		Do("meet Chong1");
 		Assert.Equal(240, Player.getHp());
 		Assert.True(Get<Animator>("Chong1").GetBool("Attack"));
+		Do("event Chong1 Idle");
+		Assert.False(Get<Animator>("Chong1").GetBool("Attack"));
+		Assert.True(Get<Animator>("Chong1").GetBool("Idle"));
 	}
 
 	[Fact]

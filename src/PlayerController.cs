@@ -564,7 +564,6 @@ public class PlayerController : MonoBehaviour {
 				//check de fix bug 2 lan nhan dmg
 				x=col.gameObject.transform.position.x;
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
-				Hit();
 				getHpWhenHit=col.GetComponentInParent<BoxingIdle>().getDmg();
 				vaCham();
 				x=col.transform.position.x;
@@ -636,7 +635,7 @@ public class PlayerController : MonoBehaviour {
 				curHpBar-=getHpWhenHit-defendIndex;
 				setHp(getHp()-getHpWhenHit+defendIndex);
 				x=col.transform.position.x;
-				Destroy(GameObject.FindGameObjectWithTag("knife"));
+				Destroy(col.gameObject);
 			}
 			if(numCollision && col.gameObject.tag=="arrow" && isInvi){
 				countHit++;
@@ -672,7 +671,7 @@ public class PlayerController : MonoBehaviour {
 				getHpWhenHit=col.GetComponentInParent<Chong1Controller>().getDmg();
 				curHpBar-=getHpWhenHit-defendIndex;
 				setHp(getHp()-getHpWhenHit+defendIndex);
-				GameObject.FindGameObjectWithTag("chong1").GetComponent<Chong1Controller>().Attack();
+				col.GetComponentInParent<Chong1Controller>().Attack();
 				
 				x=col.transform.position.x;
 			}
@@ -686,7 +685,7 @@ public class PlayerController : MonoBehaviour {
 				
 				getHpWhenHit=col.GetComponentInParent<Chong3Controller>().getDmg();
 				vaCham();
-				GameObject.FindGameObjectWithTag("chong3").GetComponent<Chong3Controller>().Attack();
+				col.GetComponentInParent<Chong3Controller>().Attack();
 				x=col.transform.position.x;
 			}
 			
@@ -776,7 +775,7 @@ public class PlayerController : MonoBehaviour {
 				getHpWhenHit=col.GetComponentInParent<dan_sk4>().getDmg();
 				vaCham();
 				x=col.transform.position.x;
-				Destroy(GameObject.FindGameObjectWithTag("dansk4"));
+				Destroy(col.gameObject);
 			}
 			if(numCollision && col.gameObject.tag=="boss1At"){
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
@@ -946,6 +945,7 @@ public class PlayerController : MonoBehaviour {
 			setHp(100*getMaxLive());
 			curHpBar=100;
 			setTotalLive(getMaxLive());
+			eatedLive=1;
 			Destroy(col.gameObject);
 		}
 		//luot dat roi lun
@@ -1639,7 +1639,27 @@ Destroy(listRock());
 	}//phan quan trong
 public void choiLai(){
 		
-		
+		// Power-ups still running end here, before the level's values are loaded again.
+		if(!isDame){
+			
+			
+				setKickjump(getKickjump()/2);
+				setKickroll(getKickroll()/2);
+				setThump(getThump()/2);
+				StopCoroutine("attack2xSMS");
+				
+			}
+		if(!isDefend){
+			
+			defendIndex=0;
+			StopCoroutine("defendSMS");
+		}
+		if(!isInvi){
+			
+			childsG[16].GetComponent<EdgeCollider2D>().enabled=false;
+			
+			StopCoroutine("inviSMS");
+		}
 		loadData(getLevel());
 		
 			//tro ve hp 100
@@ -1696,26 +1716,6 @@ public void choiLai(){
 		StopCoroutine(inviSMS());
 		//TURN OF SOUND
 		soundManager.superman.Stop();
-		if(!isDame){
-			
-			
-				setKickjump(getKickjump()/2);
-				setKickroll(getKickroll()/2);
-				setThump(getThump()/2);
-				StopCoroutine(attack2xSMS());
-				
-			}
-		if(!isDefend){
-			
-			defendIndex=0;
-			StopCoroutine(defendSMS());
-		}
-		if(!isInvi){
-			
-			childsG[16].GetComponent<EdgeCollider2D>().enabled=false;
-			
-			StopCoroutine(inviSMS());
-		}
 		if(getLevel()==1){
 			if(getSoundBoss()){
 				soundManager.danhTrum.Play();	
@@ -2157,7 +2157,7 @@ public void choiLai(){
 					soundManager.amthanhNen3.Stop();	
 				}
 				
-				StartCoroutine(attack2xSMS());
+				StartCoroutine("attack2xSMS");
 	}
 	 
 	public void defendActive1(){
@@ -2209,7 +2209,7 @@ public void choiLai(){
 				}else if(getLevel()==3){
 					soundManager.amthanhNen3.Stop();	
 				}
-				StartCoroutine(defendSMS());
+				StartCoroutine("defendSMS");
 	}
 	
 	public void inviActive1(){
@@ -2260,7 +2260,7 @@ public void choiLai(){
 				}else if(getLevel()==3){
 					soundManager.amthanhNen3.Stop();	
 				}
-				StartCoroutine(inviSMS());
+				StartCoroutine("inviSMS");
 	} 
 	
 	

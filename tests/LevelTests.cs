@@ -132,8 +132,8 @@ public class LevelTests : GameTest
 		Do("key Jump", "key Attack", "meet Ninja1");
 		Assert.Equal(60, Get<Ninja1Controller>("Ninja1").getHp());
 		Assert.NotNull(Find("Blood(Clone)"));
-		Do("wait 1", "key Jump", "key Attack", "meet Ninja1", "wait 0.1");
-		Assert.NotNull(Find("Gold50(Clone)"));
+		Do("wait 1", "key Jump", "key Attack", "meet Ninja1", "wait 0.1", "key Attack", "meet Ninja1", "wait 0.1");
+		Assert.Single(GameObject.FindGameObjectsWithTag("gold50"), g => g.name == "Gold50(Clone)");
 		Do("wait 1");
 		Assert.Null(Find("Ninja1"));
 		Assert.Null(Find("Blood(Clone)"));
@@ -215,10 +215,13 @@ public class LevelTests : GameTest
 	public void LifeItemRaisesTheCap()
 	{
 		ToLevel();
+		UnityEngine.Object.Instantiate(Find("itemMang"));
 		Do("meet itemMang");
 		Assert.Equal(400, Player.getHp());
 		Assert.Equal(4, Player.getTotalLive());
 		Assert.True(Shown("Life3"));
+		Do("meet itemMang");
+		Assert.Equal(4, Player.getTotalLive());
 	}
 
 	[Fact]

@@ -167,6 +167,7 @@ public class ShopTests : GameTest
 	{
 		Phone.CountryIso = "vn";
 		ToLevel();
+		Do("click UIRoot setDameIsTrue", "click UIRoot setDefendIsTrue", "click UIRoot setInviIsTrue");
 		Player.setHp(0);
 		Do("wait 0.1", "click UIRoot ChoiLaiSMSOnClick");
 		Assert.Equal(7, Ui.itemID);
@@ -179,6 +180,9 @@ public class ShopTests : GameTest
 		Assert.Equal(300, Player.getHp());
 		Assert.False(Player.PopUpChoiLaiSMS[3].activeSelf);
 		Assert.DoesNotContain("IconPlayerDie3", Play.Screen());
+		Assert.Equal(0, Player.defendIndex);
+		Do("wait 26");
+		Assert.Equal(30, Player.getThump());
 	}
 
 	[Fact]

@@ -19,6 +19,7 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
+		internal string method;
 		internal Stack<IEnumerator> nested = new Stack<IEnumerator>();
 		internal object waitingFor;
 		internal float resumeAt;
@@ -184,7 +185,7 @@ namespace UnityEngine
 				scene.Remove(go);
 			} else {
 				o.destroyed = true;
-				((Component)o).gameObject.components.Remove((Component)o);
+				if (o is Component) ((Component)o).gameObject.components.Remove((Component)o);
 			}
 		}
 
@@ -228,10 +229,20 @@ namespace UnityEngine
 			return co;
 		}
 
-		internal static void Stop(MonoBehaviour owner, IEnumerator which)
+		/// <summary>Starts the named method of the owner as a coroutine, which StopCoroutine(name) stops.</summary>
+		internal static Coroutine Start(MonoBehaviour owner, string method)
+		{
+			MethodInfo m = owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
+			Coroutine co = Start(owner, (IEnumerator)m.Invoke(owner, null));
+			co.method = method;
+			return co;
+		}
+
+		/// <summary>Stops the owner's coroutines that are the given routine, or that were started by the given name.</summary>
+		internal static void Stop(MonoBehaviour owner, object which)
 		{
 			foreach (Coroutine co in coroutines.Where(c => c.owner == owner).ToArray())
-				if (co.routine == which) { co.done = true; coroutines.Remove(co); }
+				if (co.routine == which || Equals(co.method, which)) { co.done = true; coroutines.Remove(co); }
 		}
 
 		static void Advance(Coroutine co)

@@ -197,6 +197,8 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.Start(this, routine); }
 		public void StopCoroutine(IEnumerator routine) { EngineHost.Stop(this, routine); }
+		public Coroutine StartCoroutine(string methodName) { return EngineHost.Start(this, methodName); }
+		public void StopCoroutine(string methodName) { EngineHost.Stop(this, methodName); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.Invoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { EngineHost.CancelInvoke(this); }
 		public static void print(object message) { Debug.Log(message); }

@@ -511,7 +511,7 @@ public static class Scenes
 		Add<rockFly2>(fly2);
 		GameObject doc = Obj("rockDoc2", null, 80, 2);
 		Body(doc, 5, 0); Box<BoxCollider2D>(doc, 4, 1, false);
-		Add<rockDoc2>(doc).speed = 200;
+		Add<rockDoc2>(doc).speed = 10;
 		Spot("rockWall", 40, 2);
 		Chong4Controller c4 = Add<Chong4Controller>(Obj("Chong4", null, 130, 8));
 		c4.goDan = Projectile<danChong>("danChong4", "chong4");

@@ -13,8 +13,8 @@ public class dortalorSpriteImage : MonoBehaviour {
         spr = GetComponent<SpriteRenderer>();
         if (LocalizationManager.CurrentLanguage == "Vietnamese")
         {
-            spr.sprite.name = normalVI.name;
             spr.sprite = normalVI;
+            spr.sprite.name = normalVI.name;
         }
         else if (LocalizationManager.CurrentLanguage == "English (United States)")
         {

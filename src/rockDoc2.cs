@@ -14,7 +14,7 @@ public class rockDoc2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        rigidbody2D.velocity = new Vector2(0, speed *Time.deltaTime * t);
+        rigidbody2D.velocity = new Vector2(0, speed * t);
 	}
     void OnTriggerEnter2D(Collider2D col) {
         if (col.gameObject.name.Equals("rockWall")) {

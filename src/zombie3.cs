@@ -49,8 +49,11 @@ public class zombie3 : MonoBehaviour
 	{
 			if (col.gameObject.tag == "MainCamera") {
 					Flip ();
-					Vector2 temp = new Vector3 (transform.position.x, pc.transform.position.y, -5f);
-					transform.position = temp;
+					// Before any frame has found the player there is no height to take.
+					if (pc != null) {
+							Vector3 temp = new Vector3 (transform.position.x, pc.transform.position.y, -5f);
+							transform.position = temp;
+					}
 			}
 	}
 	

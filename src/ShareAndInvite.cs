@@ -94,6 +94,7 @@ public class ShareAndInvite : MonoBehaviour {
 		snap.Apply();
 		
 		var screenshot = snap.EncodeToPNG();
+		Destroy(snap);
 		var wwwForm = new WWWForm();
 		// The image and caption are sent as the multipart fields "image" and "name".
 		wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");
@@ -108,12 +109,15 @@ public class ShareAndInvite : MonoBehaviour {
 	
 	private IEnumerator TakeScreenshot1()
 	{
+		// Logged out, the photo waits for the login that autoShare starts.
+		while (!FB.IsLoggedIn) yield return null;
 		yield return new WaitForEndOfFrame();
 		var snap = new Texture2D( Screen.width, Screen.height, TextureFormat.RGB24, false );
 		snap.ReadPixels( new Rect( 0, 0, Screen.width, Screen.height ), 0, 0 );
 		snap.Apply();
 		
 		var screenshot = snap.EncodeToPNG();
+		Destroy(snap);
 		var wwwForm = new WWWForm();
 		wwwForm.AddBinaryData("image", screenshot, "InteractiveConsole.png");
 		// This caption is always Vietnamese, unlike TakeScreenshot, which checks Phathien.
@@ -141,11 +145,14 @@ public class ShareAndInvite : MonoBehaviour {
 		if (result != null) 
 		{
 			var responseObject = Facebook.MiniJSON.Json.Deserialize(result.Text) as Dictionary<string, object>;
-			var listObjects = responseObject ["to"] as List<object>;
+			// A cancelled or failed request comes back without "to".
+			object to = null;
+			if (responseObject != null) responseObject.TryGetValue("to", out to);
+			var listObjects = to as List<object>;
 
 			// Health is restored only if at least five recipients come back in "to". Fewer
 			// recipients only logs a message.
-			if(System.Linq.Enumerable.Count(listObjects) >= 5)
+			if(listObjects != null && System.Linq.Enumerable.Count(listObjects) >= 5)
 			{
 				player.GetComponent<PlayerController>().setHp(100);
 				player.GetComponent<PlayerController>().curHpBar = 100;

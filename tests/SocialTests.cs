@@ -78,6 +78,16 @@ public class SocialTests : GameTest
 	}
 
 	[Fact]
+	public void AutoShareLoggedOutPostsOnceLoggedIn()
+	{
+		ToLevel();
+		Do("click fbManager autoShare");
+		Account("1001", "Lan");
+		Do("click fbManager Onclick_sharegame");
+		Assert.Equal("me/photos", FB.Posts.Single().Path);
+	}
+
+	[Fact]
 	public void InviteOfFiveFriendsRestoresHpAndClosesThePopup()
 	{
 		Phone.CountryIso = "vn";

@@ -38,8 +38,8 @@ public class BoxxingController : MonoBehaviour {
 		//Find Component
 		sound = GameObject.Find("SoundManager").GetComponent<Sounds>();
 		//Find DB
-		List<EnemyDB> rock = GameObject.Find("GameController").GetComponent<GameController>().db.Query<EnemyDB>("select * from creep where id = '1'");
-		foreach(EnemyDB data in rock)
+		List<EnemyDB> rows = GameObject.Find("GameController").GetComponent<GameController>().db.Query<EnemyDB>("select * from creep where id = '1'");
+		foreach(EnemyDB data in rows)
 		{
 			setHp(data.hp);
 			setDmg(data.dmg);

@@ -39,8 +39,8 @@ public class EnemySword : MonoBehaviour {
 		moveY = transform.position.y;
 
 		//Find DB
-		List<EnemyDB> rock = GameObject.Find("GameController").GetComponent<GameController>().db.Query<EnemyDB>("select * from creep where id = '5'");
-		foreach(EnemyDB data in rock)
+		List<EnemyDB> rows = GameObject.Find("GameController").GetComponent<GameController>().db.Query<EnemyDB>("select * from creep where id = '5'");
+		foreach(EnemyDB data in rows)
 		{
 			setDmg(data.dmg);
 			setHp(data.hp);

@@ -38,8 +38,8 @@ public class Ninja2Controller : MonoBehaviour {
 		pc = GameObject.Find("player").GetComponent<PlayerController>();
 		
 		//Find DB
-		List<EnemyDB> rock = GameObject.Find("GameController").GetComponent<GameController>().db.Query<EnemyDB>("select * from creep where id = '3'");
-		foreach(EnemyDB data in rock)
+		List<EnemyDB> rows = GameObject.Find("GameController").GetComponent<GameController>().db.Query<EnemyDB>("select * from creep where id = '3'");
+		foreach(EnemyDB data in rows)
 		{
 			setHp(data.hp);
 		}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 public class CameraCotroller : MonoBehaviour
 {
@@ -19,7 +20,7 @@ public class CameraCotroller : MonoBehaviour
 	public GameObject item;
 	public GameObject weapon;
 	private bool[] arrayGround;
-	private System.Collections.Generic.List<GameObject> goGround;
+	private List<GameObject> goGround;
 	
 	private float timer;
 	
@@ -27,7 +28,7 @@ public class CameraCotroller : MonoBehaviour
 	
 	void Start()
 	{
-		goGround = new System.Collections.Generic.List<GameObject>();
+		goGround = new List<GameObject>();
 		GameObject obj1 = Instantiate(ground1,ground1.transform.position,ground1.transform.rotation) as GameObject;
 		arrayGround = new bool[5];
 		pc = GameObject.Find("player").GetComponent<PlayerController>();
@@ -221,7 +222,7 @@ public class CameraCotroller : MonoBehaviour
 		
 	}
 
-	System.Collections.IEnumerator hienCheckPoint()
+	IEnumerator hienCheckPoint()
 	{
 		int check = 0;
 		while(check < 4)

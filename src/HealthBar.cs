@@ -26,7 +26,7 @@ public class Healthbar : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		st = Camera.main.ScreenToWorldPoint (new Vector3 ((float)Screen.width, (float)Screen.height, -2f));
+		st = Camera.main.ScreenToWorldPoint (new Vector3 (Screen.width, Screen.height, -2f));
 	}
 	
 	// Update is called once per frame

@@ -152,7 +152,7 @@ public class ShareAndInvite : MonoBehaviour {
 
 			// Health is restored only if at least five recipients come back in "to". Fewer
 			// recipients only logs a message.
-			if(listObjects != null && System.Linq.Enumerable.Count(listObjects) >= 5)
+			if(listObjects != null && listObjects.Count >= 5)
 			{
 				player.GetComponent<PlayerController>().setHp(100);
 				player.GetComponent<PlayerController>().curHpBar = 100;

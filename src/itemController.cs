@@ -8,7 +8,7 @@ public class ItemController
 	{
 	}
 
-	[SimpleSQL.PrimaryKeyAttribute]
+	[PrimaryKey]
 	public int value { get; set; }
 
 	public int Life  { get; set; }

@@ -176,7 +176,7 @@ public class BoxxingController : MonoBehaviour {
 	
 	void Move()
 	{
-		df2=false;;
+		df2=false;
 		enableState(state[1]); // Walk
 		childsG[0].GetComponent<EdgeCollider2D>().enabled = false;
 

@@ -34,9 +34,9 @@ public class CameraCotroller : MonoBehaviour
 		pc = GameObject.Find("player").GetComponent<PlayerController>();
 		
 		if(pc.getLevel() == 1) {
-			GameObject obj5 = Instantiate(floor, floor.transform.position, floor.transform.rotation) as GameObject;
-			GameObject obj6 = Instantiate(item, item.transform.position, item.transform.rotation) as GameObject;
-			GameObject obj7 = Instantiate(weapon, weapon.transform.position, weapon.transform.rotation) as GameObject;
+			Instantiate(floor, floor.transform.position, floor.transform.rotation);
+			Instantiate(item, item.transform.position, item.transform.rotation);
+			Instantiate(weapon, weapon.transform.position, weapon.transform.rotation);
 			
 		}
 		

@@ -41,8 +41,8 @@ public class Chong4Controller : MonoBehaviour
 	void Attack ()
 	{
 			sound.chongRoi.Play ();
-			GameObject go = Instantiate (goDan, pos1.position, goDan.transform.rotation) as GameObject;
-			GameObject goo = Instantiate (goDan, pos2.position, goDan.transform.rotation) as GameObject;
-			GameObject gooo = Instantiate (goDan, pos3.position, goDan.transform.rotation) as GameObject; 	
+			Instantiate (goDan, pos1.position, goDan.transform.rotation);
+			Instantiate (goDan, pos2.position, goDan.transform.rotation);
+			Instantiate (goDan, pos3.position, goDan.transform.rotation);
 	}
 }

@@ -37,7 +37,7 @@ public class Chong5Controller : MonoBehaviour
 	void Attack ()
 	{
 			sound.chongRoi.Play ();
-			GameObject go = Instantiate (goDan, pos2.position, goDan.transform.rotation) as GameObject;
+			Instantiate (goDan, pos2.position, goDan.transform.rotation);
 
 	}
 }

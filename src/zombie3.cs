@@ -51,8 +51,7 @@ public class zombie3 : MonoBehaviour
 					Flip ();
 					// Before any frame has found the player there is no height to take.
 					if (pc != null) {
-							Vector3 temp = new Vector3 (transform.position.x, pc.transform.position.y, -5f);
-							transform.position = temp;
+							transform.position = new Vector3 (transform.position.x, pc.transform.position.y, -5f);
 					}
 			}
 	}

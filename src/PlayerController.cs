@@ -18,7 +18,7 @@ public class PlayerController : MonoBehaviour {
 	private int dmgThump;
 	private int dmgKickjump;
 	private int dmgKickroll;
-	private float x;
+	private float hitFromX;
 	public bool colli;
 	private bool soundMove;
 	public bool disableMove;
@@ -68,7 +68,7 @@ public class PlayerController : MonoBehaviour {
 	public float rate=1f;
 	
 	private Vector3 posLiving=Vector3.zero;
-	private bool test=true;
+	private bool wasGrounded=true;
 	
 	
 	//khoi tao game object
@@ -94,7 +94,7 @@ public class PlayerController : MonoBehaviour {
 	
 	//danh sach do mau va do mang
 	public int curHpBar;
-	private int getHpWhenHit=0;
+	private int dmgWhenHit=0;
 	public bool[] arrayLives;
 	private int maxHp;
 	private int eatedLive=0;
@@ -255,7 +255,7 @@ public class PlayerController : MonoBehaviour {
 		// One life is 100 hp, so the cap is 100 times the life cap.
 		maxHp=getMaxLive()*100;
 		defendIndex=0;
-		getHpWhenHit=0;
+		dmgWhenHit=0;
 		// Integer division. For example, 300 hp over 3 lives starts the bar at 100. This needs
 		// totalLive above 0 from the loaded row.
 		curHpBar=getHp()/getTotalLive();
@@ -381,7 +381,7 @@ public class PlayerController : MonoBehaviour {
 		
 		if(GameObject.FindGameObjectWithTag("rock")!=null){
 			arrayRock=GameObject.FindGameObjectsWithTag("rock");
-			rc=listRock().GetComponent<RockController>();
+			rc=nearestRock().GetComponent<RockController>();
 			DistanePlayerRock();
 		}
 		
@@ -394,8 +394,8 @@ public class PlayerController : MonoBehaviour {
 			}
 			
 			arrayRockFly=GameObject.FindGameObjectsWithTag("rockFlyNgang");
-			if(listRockFly()!=null){
-				rcFly=listRockFly().GetComponent<rockFly>();	
+			if(nearestRockFly()!=null){
+				rcFly=nearestRockFly().GetComponent<rockFly>();	
 			}
 			
 			// The player rides the flying rock only while standing still, grounded, and touching
@@ -411,12 +411,12 @@ public class PlayerController : MonoBehaviour {
 				}
 				// Keeps the player at a whole-unit offset on the rock. For example, an offset of
 				// 1.4 becomes 1. z is fixed at -10 to match the checkpoint positions.
-				float tempRate=rcFly.getPosPlayer().x-listRockFly().transform.position.x;
+				float tempRate=rcFly.getPosPlayer().x-nearestRockFly().transform.position.x;
 				tempRate=Mathf.Round(tempRate);
 				
-				transform.position=new Vector3(listRockFly().transform.position.x+tempRate,transform.position.y,-10);
-				transform.parent=listRockFly().transform;
-			sj.connectedBody=listRockFly().rigidbody2D;
+				transform.position=new Vector3(nearestRockFly().transform.position.x+tempRate,transform.position.y,-10);
+				transform.parent=nearestRockFly().transform;
+			sj.connectedBody=nearestRockFly().rigidbody2D;
 			}else if(move!=0 || !grounded){
 				// Any input or leaving the ground detaches the player from the rock and frees the
 				// joint.
@@ -562,11 +562,11 @@ public class PlayerController : MonoBehaviour {
 					countHit=0;
 				}
 				//check de fix bug 2 lan nhan dmg
-				x=col.gameObject.transform.position.x;
+				hitFromX=col.gameObject.transform.position.x;
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
-				getHpWhenHit=col.GetComponentInParent<BoxingIdle>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<BoxingIdle>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 			}
 			if(col.gameObject.tag=="box" && numCollision && isInvi){
 				countHit++;
@@ -578,11 +578,11 @@ public class PlayerController : MonoBehaviour {
 					countHit=0;
 				}
 				//check de fix bug 2 lan nhan dmg
-							x=col.gameObject.transform.position.x;
+							hitFromX=col.gameObject.transform.position.x;
 							GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
-							getHpWhenHit=col.GetComponentInParent<BoxxingController>().getDmg();
+							dmgWhenHit=col.GetComponentInParent<BoxxingController>().getDmg();
 							vaCham();
-							x=col.transform.position.x;
+							hitFromX=col.transform.position.x;
 				childsG[3].GetComponent<EdgeCollider2D>().enabled=false;
 				childsG[4].GetComponent<EdgeCollider2D>().enabled=false;
 				childsG[5].GetComponent<EdgeCollider2D>().enabled=false;
@@ -600,11 +600,11 @@ public class PlayerController : MonoBehaviour {
 				//check de fix bug 2 lan nhan dmg
 				
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
-				getHpWhenHit=col.GetComponentInParent<EnemySword>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<EnemySword>().getDmg();
 				// Same damage rule as vaCham, written inline.
-				curHpBar-=getHpWhenHit-defendIndex;
-				setHp(getHp()-getHpWhenHit+defendIndex);
-				x=col.transform.position.x;
+				curHpBar-=dmgWhenHit-defendIndex;
+				setHp(getHp()-dmgWhenHit+defendIndex);
+				hitFromX=col.transform.position.x;
 			}
 			if(numCollision && col.gameObject.tag=="ninja3" && isInvi){
 				countHit++;
@@ -616,10 +616,10 @@ public class PlayerController : MonoBehaviour {
 					countHit=0;
 				}
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
-				getHpWhenHit=col.GetComponentInParent<Ninja3>().getDmg();
-				curHpBar-=getHpWhenHit-defendIndex;
-				setHp(getHp()-getHpWhenHit+defendIndex);
-				x=col.transform.position.x;
+				dmgWhenHit=col.GetComponentInParent<Ninja3>().getDmg();
+				curHpBar-=dmgWhenHit-defendIndex;
+				setHp(getHp()-dmgWhenHit+defendIndex);
+				hitFromX=col.transform.position.x;
 			}
 			if(numCollision && col.gameObject.tag=="knife" && isInvi){
 				countHit++;
@@ -631,10 +631,10 @@ public class PlayerController : MonoBehaviour {
 					countHit=0;
 				}
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
-				getHpWhenHit=col.GetComponentInParent<KnifeController>().getDmg();
-				curHpBar-=getHpWhenHit-defendIndex;
-				setHp(getHp()-getHpWhenHit+defendIndex);
-				x=col.transform.position.x;
+				dmgWhenHit=col.GetComponentInParent<KnifeController>().getDmg();
+				curHpBar-=dmgWhenHit-defendIndex;
+				setHp(getHp()-dmgWhenHit+defendIndex);
+				hitFromX=col.transform.position.x;
 				Destroy(col.gameObject);
 			}
 			if(numCollision && col.gameObject.tag=="arrow" && isInvi){
@@ -647,10 +647,10 @@ public class PlayerController : MonoBehaviour {
 					countHit=0;
 				}
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
-				getHpWhenHit=col.GetComponentInParent<ArrowController>().getDmg();
-				curHpBar-=getHpWhenHit-defendIndex;
-				setHp(getHp()-getHpWhenHit+defendIndex);
-				x=col.transform.position.x;
+				dmgWhenHit=col.GetComponentInParent<ArrowController>().getDmg();
+				curHpBar-=dmgWhenHit-defendIndex;
+				setHp(getHp()-dmgWhenHit+defendIndex);
+				hitFromX=col.transform.position.x;
 				Destroy(col.gameObject);
 			}
 			
@@ -668,12 +668,12 @@ public class PlayerController : MonoBehaviour {
 				}
 				
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
-				getHpWhenHit=col.GetComponentInParent<Chong1Controller>().getDmg();
-				curHpBar-=getHpWhenHit-defendIndex;
-				setHp(getHp()-getHpWhenHit+defendIndex);
+				dmgWhenHit=col.GetComponentInParent<Chong1Controller>().getDmg();
+				curHpBar-=dmgWhenHit-defendIndex;
+				setHp(getHp()-dmgWhenHit+defendIndex);
 				col.GetComponentInParent<Chong1Controller>().Attack();
 				
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 			}
 			
 			// These attacks hit once and skip the countHit cycle: numCollision is cleared right
@@ -683,19 +683,19 @@ public class PlayerController : MonoBehaviour {
 				numCollision=false;
 				Hit();
 				
-				getHpWhenHit=col.GetComponentInParent<Chong3Controller>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<Chong3Controller>().getDmg();
 				vaCham();
 				col.GetComponentInParent<Chong3Controller>().Attack();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 			}
 			
 			if(numCollision && col.gameObject.tag=="chong4" && isInvi){
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				numCollision=false;
 				Hit();
-				getHpWhenHit=col.GetComponentInParent<danChong>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<danChong>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 				
 			}
 			
@@ -705,9 +705,9 @@ public class PlayerController : MonoBehaviour {
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				numCollision=false;
 				Hit();
-				getHpWhenHit=col.GetComponentInParent<BossHammer>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<BossHammer>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 				
 			}
 			if(numCollision && col.gameObject.tag=="tooth")
@@ -715,66 +715,66 @@ public class PlayerController : MonoBehaviour {
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				numCollision=false;
 				Hit();
-				getHpWhenHit=col.GetComponentInParent<ToothController>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<ToothController>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 				Destroy(col.gameObject);
 			}
 			
 			
 			
 			// Zombie hits land only while no punch or kick hitbox is out.
-			if(numCollision && col.gameObject.tag=="zombie1" && Attacking()){
+			if(numCollision && col.gameObject.tag=="zombie1" && notAttacking()){
 				Hit();
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				numCollision=false;
-				getHpWhenHit=col.GetComponentInParent<Zombie>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<Zombie>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 			}
-			if(numCollision && col.gameObject.tag=="zombie3" && Attacking()){
+			if(numCollision && col.gameObject.tag=="zombie3" && notAttacking()){
 				Hit();
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				numCollision=false;
-				getHpWhenHit=col.GetComponentInParent<zombie3>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<zombie3>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 			}
-			if(numCollision && col.gameObject.tag=="zombie2" && Attacking()){
+			if(numCollision && col.gameObject.tag=="zombie2" && notAttacking()){
 				Hit();
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				numCollision=false;
-				getHpWhenHit=col.GetComponentInParent<Zombie2>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<Zombie2>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 			}
 			
 			if(numCollision && col.gameObject.tag=="dansk2"){
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				Hit();
 				numCollision=false;
-				getHpWhenHit=col.GetComponentInParent<dan_sk3>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<dan_sk3>().getDmg();
 				
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 				Destroy(col.gameObject);
 			}
 			if(numCollision && col.gameObject.tag=="dansk3"){
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				Hit();
 				numCollision=false;
-				getHpWhenHit=col.GetComponentInParent<dan_sk2>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<dan_sk2>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 				Destroy(col.gameObject);
 			}
 			if(numCollision && col.gameObject.tag=="dansk4"){
 				GameObject.Instantiate(blood,transform.position,blood.transform.rotation);
 				Hit();
 				numCollision=false;
-				getHpWhenHit=col.GetComponentInParent<dan_sk4>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<dan_sk4>().getDmg();
 				vaCham();
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 				Destroy(col.gameObject);
 			}
 			if(numCollision && col.gameObject.tag=="boss1At"){
@@ -782,11 +782,11 @@ public class PlayerController : MonoBehaviour {
 				Hit();
 				numCollision=false;
 				
-				getHpWhenHit=col.GetComponentInParent<Boss1>().getDmg();
+				dmgWhenHit=col.GetComponentInParent<Boss1>().getDmg();
 				vaCham();
 				
 				
-				x=col.transform.position.x;
+				hitFromX=col.transform.position.x;
 			}
 			
 			//end bi danh
@@ -798,7 +798,7 @@ public class PlayerController : MonoBehaviour {
 			setIsControll(false);
 			if(numCollision){
 				numCollision=false;
-				getHpWhenHit=100;
+				dmgWhenHit=100;
 				vaCham();
 				StartCoroutine(delay());
 				Respawn();
@@ -988,7 +988,7 @@ public class PlayerController : MonoBehaviour {
 	/// Returns true only when all five attack hitboxes, childsG[1] to [5], are off. Movement and
 	/// zombie damage both depend on this.
 	/// </summary>
-	private bool Attacking(){
+	private bool notAttacking(){
 		
 		if(childsG[1].GetComponent<EdgeCollider2D>().enabled==false && childsG[2].GetComponent<EdgeCollider2D>().enabled==false && childsG[3].GetComponent<EdgeCollider2D>().enabled==false && childsG[4].GetComponent<EdgeCollider2D>().enabled==false && childsG[5].GetComponent<EdgeCollider2D>().enabled==false){
 			return true;
@@ -1002,7 +1002,7 @@ public class PlayerController : MonoBehaviour {
 	
 	//tim quen
 	
-	private GameObject listRock(){
+	private GameObject nearestRock(){
 		// Returns the rock nearest to the player. Ties keep the earliest index. This needs
 		// arrayRock to be non-empty; Update only calls it after a rock tag was found.
 		float min=0f;
@@ -1030,7 +1030,7 @@ public class PlayerController : MonoBehaviour {
 		return arrayRock[pos];
 	}
 //rockfly
-	private GameObject listRockFly(){
+	private GameObject nearestRockFly(){
 		float min=0f;
 		float temp,temp2;
 		int pos=0;
@@ -1095,7 +1095,7 @@ public class PlayerController : MonoBehaviour {
 			anima.SetBool("Pickrock",true);
 			thrown=1;
 // The scene rock is removed. thrown=1 allows one throw from the held copy.
-Destroy(listRock());			
+Destroy(nearestRock());			
 			
 			}
 		}
@@ -1204,9 +1204,9 @@ Destroy(listRock());
 		move = GetAsisEx("Horizontal", KeyCode.A, KeyCode.D);
 		
 		//dieu kien mo khoa di chuyen player
-		if(anima.GetBool("Standup") || anima.GetBool("fall") || anima.GetBool("Sit") ||anima.GetBool("Standup2") || !Attacking() || !getIsCamera()){
+		if(anima.GetBool("Standup") || anima.GetBool("fall") || anima.GetBool("Sit") ||anima.GetBool("Standup2") || !notAttacking() || !getIsCamera()){
 				disableMove=true;
-		}else if(!anima.GetBool("Standup") && !anima.GetBool("fall") &&  !anima.GetBool("Sit") && !anima.GetBool("Standup2") && Attacking() && getIsCamera()){	
+		}else if(!anima.GetBool("Standup") && !anima.GetBool("fall") &&  !anima.GetBool("Sit") && !anima.GetBool("Standup2") && notAttacking() && getIsCamera()){	
 			disableMove=false;
 			childsG[9].GetComponent<CircleCollider2D>().enabled=true;
 		}
@@ -1257,21 +1257,21 @@ Destroy(listRock());
 		
 	}
 	/// <summary>
-	/// Used during knockback and the end-of-level run. It moves at 1.5 times speed away from x, the
-	/// x position of the last thing that hit the player. For example, speed 15 gives 22.5. Both
-	/// facing branches do the same thing.
+	/// Used during knockback and the end-of-level run. It moves at 1.5 times speed away from
+	/// hitFromX, the x position of the last thing that hit the player. For example, speed 15 gives
+	/// 22.5. Both facing branches do the same thing.
 	/// </summary>
 	private void autoMove(){
 		if(facingRight){
-			if(transform.position.x>=x){
+			if(transform.position.x>=hitFromX){
 		rigidbody2D.velocity=new Vector2(speed  * 1.5f,rigidbody2D.velocity.y);
-		}else if(transform.position.x <x){
+		}else if(transform.position.x <hitFromX){
 		   rigidbody2D.velocity=new Vector2(-speed  * 1.5f,rigidbody2D.velocity.y);
 		}
 		}else{
-			if(transform.position.x>=x){
+			if(transform.position.x>=hitFromX){
 		rigidbody2D.velocity=new Vector2(speed  * 1.5f,rigidbody2D.velocity.y);
-		}else if(transform.position.x <x){
+		}else if(transform.position.x <hitFromX){
 		   rigidbody2D.velocity=new Vector2(-speed  * 1.5f,rigidbody2D.velocity.y);
 		}
 		}
@@ -1571,12 +1571,12 @@ Destroy(listRock());
 	private void whenOnGround(){
 			if(grounded==true){
 			
-			// test is false only after a frame in the air, so the landing sound plays once per
+			// wasGrounded is false only after a frame in the air, so the landing sound plays once per
 			// landing.
-			if(test==false){
+			if(wasGrounded==false){
 				soundManager.plColisionGround.Play();
 			}
-			test=true;
+			wasGrounded=true;
 			
 			if(anima.GetBool("fall")){
 				
@@ -1601,7 +1601,7 @@ Destroy(listRock());
 			
 			
 		}else{
-			test=false;
+			wasGrounded=false;
 			anima.SetBool("Thump1",false);
 			anima.SetBool("Thump2",false);
 			childsG[1].GetComponent<EdgeCollider2D>().enabled=false;
@@ -1983,8 +1983,8 @@ public void choiLai(){
 	
 	//Ham truc tiep tru hp
 	private void vaCham(){
-							curHpBar-=getHpWhenHit-defendIndex;
-							setHp(getHp()-getHpWhenHit+defendIndex);
+							curHpBar-=dmgWhenHit-defendIndex;
+							setHp(getHp()-dmgWhenHit+defendIndex);
 	}
 	
 	//ham tra gia tri mang false dau tien
@@ -2001,17 +2001,17 @@ public void choiLai(){
 	public void loadData(int level){
 			die=false;
 			// If several rows match the level, the last row's values are the ones kept.
-			var lvl = GameObject.Find("GameController").GetComponent<GameController>().db.Query<ltl>("select * from main_character where Level = ?", level);
-		foreach(var levels in lvl)
+			var rows = GameObject.Find("GameController").GetComponent<GameController>().db.Query<ltl>("select * from main_character where Level = ?", level);
+		foreach(var row in rows)
 		{
 		// Total hp is always 100 per life.
-		setHp(levels.Lives*100);
-		setThump(levels.thump);
-		setKickjump(levels.kickjump);
-		setKickroll(levels.kickroll);
-		setTotalLive(levels.Lives);
-		setMaxLive(levels.maxLive);
-		setLevel(levels.Level);
+		setHp(row.Lives*100);
+		setThump(row.thump);
+		setKickjump(row.kickjump);
+		setKickroll(row.kickroll);
+		setTotalLive(row.Lives);
+		setMaxLive(row.maxLive);
+		setLevel(row.Level);
 		}
 	}
 	  

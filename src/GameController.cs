@@ -50,14 +50,14 @@ public class GameController : MonoBehaviour
 	
 		if(Input.GetKeyDown(KeyCode.Escape)) /// Nếu nhấn phím Escape thì hiện ESCMenu
         {
-			bool b = false;
+			bool resumed = false;
 			if(esc)
 			{
 				Time.timeScale = 1;
 				esc = false;
-				b = true;
+				resumed = true;
 			}
-			if(b == false)
+			if(resumed == false)
 			{	esc = true;
 				Time.timeScale = 0;
 			}

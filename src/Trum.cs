@@ -100,16 +100,16 @@ public class Trum : MonoBehaviour
 		
 		
 		if (test == 2) {
-			GameObject[] tempTrum3 = GameObject.FindGameObjectsWithTag ("dansk2");
-			for (int i = 0; i < tempTrum3.Length; i++) {
-				Destroy (tempTrum3 [i]);
+			GameObject[] oldShots = GameObject.FindGameObjectsWithTag ("dansk2");
+			for (int i = 0; i < oldShots.Length; i++) {
+				Destroy (oldShots [i]);
 			}
 			Attack ("s3", 1, 1.8f);
 		}
 		if (test == 1) {
-			GameObject[] tempTrum3 = GameObject.FindGameObjectsWithTag ("dansk3");
-			for (int i = 0; i < tempTrum3.Length; i++) {
-				Destroy (tempTrum3 [i]);
+			GameObject[] oldShots = GameObject.FindGameObjectsWithTag ("dansk3");
+			for (int i = 0; i < oldShots.Length; i++) {
+				Destroy (oldShots [i]);
 			}
 			Attack ("s4", 2, 3.5f);
 		}
